@@ -1,0 +1,104 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+internal class PointManager : MonoBehaviour
+{
+    private static PointManager instance;
+    private Dictionary<PointType, Dictionary<int, ScenePointInfo>> pointsInfo;
+
+    private Dictionary<PointType, List<int>> EmptyPoints = new Dictionary<PointType, List<int>>();
+
+    public PointManager()
+    {
+    }
+
+    /// <summary>
+    /// Null until this component's Awake has run.
+    /// </summary>
+    internal static PointManager Instance()
+    {
+        return instance;
+    }
+
+    private void Awake()
+    {
+        instance = this;
+        SetUp();
+    }
+
+    internal void SetUp()
+    {
+        pointsInfo = new Dictionary<PointType, Dictionary<int, ScenePointInfo>>();
+        EmptyPoints = new Dictionary<PointType, List<int>>();
+        // Includes inactive children, and every point starts free. A repeated id within one
+        // PointType throws on Add.
+        var objs = GetComponentsInChildren<ScenePointInfo>(true);
+        foreach (var item in objs)
+        {
+            item.SetManager(this);
+            int id = item.id;
+
+            if (!pointsInfo.ContainsKey(item.Type))
+            {
+                pointsInfo.Add(item.Type, new Dictionary<int, ScenePointInfo>());
+            }
+            if (!EmptyPoints.ContainsKey(item.Type))
+            {
+                EmptyPoints.Add(item.Type, new List<int>());
+            }
+            pointsInfo[item.Type].Add(id, item);
+
+            EmptyPoints[item.Type].Add(id);
+
+        }
+    }
+
+    /// <summary>
+    /// Returns true while the point is listed as free.
+    /// </summary>
+    internal bool IsUse(ScenePointInfo pointGroup)
+    {
+        return EmptyPoints[pointGroup.Type].Contains(pointGroup.id);
+    }
+
+    /// <summary>
+    /// Marks the point free. Does nothing if it is already free.
+    /// </summary>
+    internal void UnUse(ScenePointInfo pointGroup)
+    {
+        if (!IsUse(pointGroup))
+        {
+            EmptyPoints[pointGroup.Type].Add(pointGroup.id);
+        }
+    }
+
+    /// <summary>
+    /// Marks the point taken. Does nothing if it is already taken.
+    /// </summary>
+    internal void InUse(ScenePointInfo pointGroup)
+    {
+        if (IsUse(pointGroup))
+        {
+            EmptyPoints[pointGroup.Type].Remove(pointGroup.id);
+        }
+    }
+
+    private Dictionary<PointType, Dictionary<int, ScenePointInfo>> GetPointInfo()
+    {
+        return pointsInfo;
+    }
+
+    internal ScenePointInfo GetPointGroup(PointType pointType, int id)
+    {
+        ScenePointInfo pointsInfo = GetPointInfo()[pointType][id];
+        return pointsInfo;
+    }
+
+    internal List<int> GetPointGroupIdsFromType(PointType pointType)
+    {
+        // Returns a copy of the free ids, so callers may change it. A type with no points in the
+        // scene throws.
+        List<int> ids = new List<int>(EmptyPoints[pointType]);
+        return ids;
+    }
+}

@@ -1,0 +1,14 @@
+/// <summary>
+/// Plain key/value pair carried as an IInfo and copied by value.
+/// </summary>
+public struct ShortInfo<KeyWord, ValueWord> : IInfo
+{
+    public KeyWord keyWord;
+    public ValueWord value;
+
+    public ShortInfo(KeyWord _t, ValueWord _y)
+    {
+        keyWord = _t;
+        value = _y;
+    }
+}
