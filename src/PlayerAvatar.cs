@@ -409,10 +409,15 @@ class PlayerAvatar : AAvatar
 
         if (info is HealInfo)
         {
-            return DealHeal(info as HealInfo);
+            return DealHeal((HealInfo)info);
         }
 
         return null;
+    }
+
+    // The house never kills itself.
+    public override void OnKillSelf()
+    {
     }
 
     public override void OnWereKilled()

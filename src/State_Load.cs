@@ -1,7 +1,6 @@
 using UnityEngine;
 using ObdeRia.Singleton;
 using UnityEngine.SceneManagement;
-using Tables2;
 using System.Runtime.CompilerServices;
 
 /// <summary>

@@ -223,20 +223,20 @@ public class UI_Skill : MonoBehaviour
         {
             if (GameData.inGame)
             {
-                // The gold guide needs it to be not yet completed, affordable and a Normal skill.
+                // The gold guide needs it to be not yet completed, affordable and an ATK skill.
                 // It is only fetched here, while the crystal guide skips the price check and is
                 // activated explicitly.
                 if (!PlayerInfo.Instance().IsCompleteGoldGuide)
                 {
                     Debug.Log(this.Skill.GetTempLevelGolds(this.Skill.TempLevel) <= PlayerInfo.Instance().Golds);
-                    if (this.Skill.GetTempLevelGolds(this.Skill.TempLevel) <= PlayerInfo.Instance().Golds && this.Skill.SkillClassify == SkillClassify.Normal)
+                    if (this.Skill.GetTempLevelGolds(this.Skill.TempLevel) <= PlayerInfo.Instance().Golds && this.Skill.SkillClassify == SkillType.ATK)
                     {
                         this.uI_Guide = UIManager.Instance.GetUI<UI_Guide>("UITips_GoldLevelUp");
                         return;
                     }
                 }
             }
-            else if (!PlayerInfo.Instance().IsCompleteCrystalGuide && this.Skill.SkillClassify == SkillClassify.Normal)
+            else if (!PlayerInfo.Instance().IsCompleteCrystalGuide && this.Skill.SkillClassify == SkillType.ATK)
             {
                 this.uI_Guide = UIManager.Instance.GetUI<UI_Guide>("UITips_CrystalLevelUP");
                 this.uI_Guide.gameObject.SetActive(true);

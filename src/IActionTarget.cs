@@ -1,0 +1,7 @@
+/// <summary>
+/// Something an action hits; it answers with what came of it.
+/// </summary>
+internal interface IActionTarget
+{
+    IInfo Reaction(IInfo info);
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A pooled visual effect (EffectGameObjectOnce, EffectGameObjectAllTime).
+/// </summary>
+internal interface IEffect
+{
+}

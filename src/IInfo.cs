@@ -1,0 +1,6 @@
+/// <summary>
+/// A payload passed between actions and their targets (damage, heal, ...); told apart with `is`.
+/// </summary>
+public interface IInfo
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Something set up from a table row (AAvatar). Nothing is called through this interface.
+/// </summary>
+internal interface ISetupByTable
+{
+}

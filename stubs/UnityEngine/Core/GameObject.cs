@@ -1,0 +1,142 @@
+// Stand-in for Unity's UnityEngine.GameObject (engine API), headless: components, activation, messages.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        [NonSerialized] internal readonly List<Component> components = new List<Component>();
+        [NonSerialized] internal bool activeSelfFlag = true;
+        [NonSerialized] internal bool template;
+        [NonSerialized] internal Scene sceneRef;
+        [NonSerialized] internal bool wasActive;
+        [NonSerialized] Transform trans;
+
+        public string tag = "Untagged";
+        public int layer;
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, false, false) { }
+
+        public GameObject(string name, params Type[] components) : this(name, false, false)
+        {
+            foreach (var t in components) AddComponent(t);
+        }
+
+        internal GameObject(string name, bool isTemplate, bool rect)
+        {
+            this.name = name;
+            template = isTemplate;
+            trans = rect ? new RectTransform() : new Transform();
+            trans.go = this;
+            components.Add(trans);
+            if (!template)
+            {
+                sceneRef = SceneManager.SceneForNewObject();
+                wasActive = true;
+                Engine.Register(trans);
+            }
+        }
+
+        internal void ReplaceTransform(Transform t)
+        {
+            int i = components.IndexOf(trans);
+            trans = t;
+            t.go = this;
+            components[i] = t;
+        }
+
+        public GameObject gameObject { get { return this; } }
+        public Transform transform { get { return trans; } }
+        public bool activeSelf { get { return activeSelfFlag; } }
+        public bool activeInHierarchy
+        {
+            get { return !destroyed && activeSelfFlag && (trans.parentT == null || trans.parentT.go.activeInHierarchy); }
+        }
+        internal bool InWorld { get { return !template && !destroyed; } }
+        public Scene scene { get { return sceneRef; } }
+
+        public bool CompareTag(string t) { return tag == t; }
+
+        public void SetActive(bool value)
+        {
+            if (activeSelfFlag == value) return;
+            activeSelfFlag = value;
+            if (InWorld) Engine.RefreshActivation(this);
+        }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type type)
+        {
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+            {
+                foreach (var r in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                {
+                    if (r != null && GetComponent(r) == null) AddComponent(r);
+                }
+            }
+            var c = (Component)Activator.CreateInstance(type, true);
+            c.go = this;
+            components.Add(c);
+            if (InWorld)
+            {
+                Engine.Register(c);
+                if (activeInHierarchy) Engine.Wake(c);
+            }
+            return c;
+        }
+
+        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (var c in components)
+            {
+                if (!c.destroyed && type.IsInstanceOfType(c)) return c;
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            var list = new List<T>();
+            foreach (var c in components)
+            {
+                if (!c.destroyed && c is T t) list.Add(t);
+            }
+            return list.ToArray();
+        }
+
+        public T GetComponentInChildren<T>() { return trans.GetComponentInChildren<T>(false); }
+        public T GetComponentInChildren<T>(bool includeInactive) { return trans.GetComponentInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return trans.GetComponentsInChildren<T>(false); }
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return trans.GetComponentsInChildren<T>(includeInactive); }
+        public T GetComponentInParent<T>() { return trans.GetComponentInParent<T>(); }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            if (!activeInHierarchy) return;
+            bool received = false;
+            foreach (var c in components.ToArray())
+            {
+                if (!c.destroyed && Engine.Call(c, methodName, value, true)) received = true;
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
+            }
+        }
+
+        public static GameObject Find(string path) { return Engine.FindPath(path, false); }
+    }
+
+    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+}

@@ -1,0 +1,68 @@
+// Stand-in for Unity's UnityEngine.CharacterController (engine API), headless.
+using System;
+
+namespace UnityEngine
+{
+    [Flags]
+    public enum CollisionFlags
+    {
+        None = 0,
+        Sides = 1,
+        Above = 2,
+        Below = 4
+    }
+
+    /// <summary>
+    /// A mover that always stands on the ground: nothing blocks it. For overlaps and casts it
+    /// counts as a sphere of its radius at its center (never a trigger).
+    /// </summary>
+    public class CharacterController : Collider
+    {
+        [SerializeField] Vector3 m_Center = Vector3.zero;
+        [SerializeField] float m_Radius = 0.5f;
+        [SerializeField] float m_Height = 2f;
+
+        public Vector3 center
+        {
+            get { return m_Center; }
+            set { m_Center = value; }
+        }
+
+        public float radius
+        {
+            get { return m_Radius; }
+            set { m_Radius = value; }
+        }
+
+        public float height
+        {
+            get { return m_Height; }
+            set { m_Height = value; }
+        }
+
+        public bool isGrounded
+        {
+            get { return true; }
+        }
+
+        /// <summary>Moves by motion (already scaled by the caller).</summary>
+        public CollisionFlags Move(Vector3 motion)
+        {
+            transform.position = transform.position + motion;
+            return CollisionFlags.Below;
+        }
+
+        /// <summary>Moves at speed units per second over Time.deltaTime on the ground plane; y stays.</summary>
+        public bool SimpleMove(Vector3 speed)
+        {
+            Vector3 step = new Vector3(speed.x, 0f, speed.z) * Time.deltaTime;
+            transform.position = transform.position + step;
+            return true;
+        }
+
+        internal override Shape GetShape()
+        {
+            return Shape.Sphere(transform.TransformPoint(m_Center), m_Radius * MaxAbs(transform.lossyScale));
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for Unity's UnityEngine.Rigidbody (engine API), headless: holds velocities, does not simulate.
+using System;
+
+namespace UnityEngine
+{
+    public class Rigidbody : Component
+    {
+        [NonSerialized] Vector3 m_Velocity;
+        [NonSerialized] Vector3 m_AngularVelocity;
+
+        public bool isKinematic;
+        public bool useGravity = true;
+        public float mass = 1f;
+
+        public Vector3 velocity
+        {
+            get { return m_Velocity; }
+            set { m_Velocity = value; }
+        }
+
+        /// <summary>Radians per second.</summary>
+        public Vector3 angularVelocity
+        {
+            get { return m_AngularVelocity; }
+            set { m_AngularVelocity = value; }
+        }
+
+        /// <summary>Velocity of a world point moving with the body (pivot taken as center of mass).</summary>
+        public Vector3 GetPointVelocity(Vector3 worldPoint)
+        {
+            return m_Velocity + Vector3.Cross(m_AngularVelocity, worldPoint - transform.position);
+        }
+    }
+}

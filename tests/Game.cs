@@ -1,0 +1,40 @@
+using System.Diagnostics;
+
+namespace Program.Tests;
+
+/// <summary>Runs the game as its start does, in its own process and folder, with a command script.</summary>
+public sealed class Game : IDisposable
+{
+    public string Folder { get; } = Directory.CreateTempSubdirectory("game-").FullName;
+
+    static string ProgramDll => Path.GetFullPath(Path.Combine(AppContext.BaseDirectory.Replace(
+        Path.DirectorySeparatorChar + "tests" + Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar,
+        Path.DirectorySeparatorChar + "src" + Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar), "Program.dll"));
+
+    /// <summary>Runs one start with the commands; returns what it printed.</summary>
+    public string Run(params string[] commands)
+    {
+        var info = new ProcessStartInfo("dotnet", ProgramDll)
+        {
+            WorkingDirectory = Folder,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+        };
+        using var process = Process.Start(info)!;
+        var error = process.StandardError.ReadToEndAsync();
+        var output = process.StandardOutput.ReadToEndAsync();
+        process.StandardInput.Write(string.Join("\n", commands) + "\n");
+        process.StandardInput.Close();
+        if (!process.WaitForExit(120_000))
+        {
+            process.Kill(true);
+            throw new TimeoutException("the game did not end");
+        }
+        return output.Result + error.Result;
+    }
+
+    public string Prefs => File.ReadAllText(Path.Combine(Folder, "PlayerPrefs.json"));
+
+    public void Dispose() => Directory.Delete(Folder, true);
+}
