@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using System.Text.Json;
 
 namespace Program.Tests;
 
@@ -35,6 +36,15 @@ public sealed class Game : IDisposable
     }
 
     public string Prefs => File.ReadAllText(Path.Combine(Folder, "PlayerPrefs.json"));
+
+    /// <summary>A field of a saved object, as SaveDataManager writes it: PlayerPrefs key, then the object's JSON.</summary>
+    public string Saved(string key, string field)
+    {
+        using var prefs = JsonDocument.Parse(Prefs);
+        using var outer = JsonDocument.Parse(prefs.RootElement.GetProperty("strings").GetProperty(key).GetString()!);
+        using var inner = JsonDocument.Parse(outer.RootElement.GetProperty(key == "UnlockSkill" ? "SkillManager" : key).GetString()!);
+        return inner.RootElement.GetProperty(field).ToString();
+    }
 
     public void Dispose() => Directory.Delete(Folder, true);
 }

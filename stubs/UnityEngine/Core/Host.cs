@@ -105,8 +105,10 @@ namespace UnityEngine
             Engine.FlushDestroyed();
         }
 
+        // The pointer events come inside a frame, as from the event system: new objects have had their Start.
         static void Click(string path, float holdSeconds)
         {
+            Engine.RunStarts();
             var go = Engine.FindPath(path, true);
             if (go == null) { Console.WriteLine("click: no object " + path); return; }
             if (!go.activeInHierarchy) { Console.WriteLine("click: " + path + " is inactive"); return; }
@@ -149,7 +151,7 @@ namespace UnityEngine
                 if (canvas.transform.parent != null && canvas.transform.parent.GetComponentInParent<Canvas>() != null) continue;
                 foreach (Transform screen in canvas.transform)
                 {
-                    if (!screen.gameObject.activeInHierarchy || screen.GetComponent<Camera>() != null) continue;
+                    if (!screen.gameObject.activeInHierarchy || screen.GetComponents<Component>().Length < 2) continue;
                     sb.Append('[').Append(screen.name).Append(']').AppendLine();
                     screen.Walk(false, t =>
                     {
