@@ -229,7 +229,9 @@ namespace UnityEngine
             foreach (var prop in values.EnumerateObject())
             {
                 if (prop.Name == "type") continue;
-                if (!SetMember(target, prop.Name, prop.Value, root, prefab))
+                // "$name" sets a member whose name is taken by a key of the format (a field called "type").
+                string member = prop.Name.StartsWith("$") ? prop.Name.Substring(1) : prop.Name;
+                if (!SetMember(target, member, prop.Value, root, prefab))
                 {
                     Debug.LogError("prefab " + prefab + ": no member " + prop.Name + " on " + target.GetType().Name);
                 }

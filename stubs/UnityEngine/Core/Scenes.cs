@@ -116,7 +116,7 @@ namespace UnityEngine.SceneManagement
                     {
                         if (r.go.sceneRef.handle != -1) Engine.DestroyNow(r.go);
                     }
-                    scenes.RemoveAll(x => x != data);
+                    scenes.RemoveAll(x => x != data && x.loaded);
                     active = data;
                 }
                 data.loaded = true;
