@@ -147,9 +147,9 @@ public class GameData
         {
             case GameModel.Normal:
                 // After the call nowWaveIndex counts the waves handed out, and the returned wave
-                // is the entry just before it. Null is returned once nowWaveIndex + 1 reaches
+                // is the entry just before it. Null is returned once nowWaveIndex reaches
                 // Waves.Count, which GamePlay takes as the end of the level.
-                if (nowWaveIndex + 1 < Waves.Count)
+                if (nowWaveIndex < Waves.Count)
                 {
                     nowWaveIndex++;
                     wave = new LevelTable.Wave(Waves[nowWaveIndex - 1]);

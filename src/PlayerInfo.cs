@@ -21,7 +21,7 @@ public class PlayerInfo : ISaveData
 
     int crystalsEndlessModel;
     internal Action crystalUpdate;
-    internal Action<Vector3> crystalAdd;
+    internal Action<int, Vector3> crystalAdd;
     //金币
     int golds;
     internal Action cointUpdate;
@@ -211,11 +211,11 @@ public class PlayerInfo : ISaveData
     internal void AddCrystal(int value, Vector3 position)
     {
 
-        // Only notifies crystalAdd listeners with the position. Crystals itself is unchanged by
-        // this call.
+        // Only notifies crystalAdd listeners with the count and the position. Crystals itself is
+        // unchanged by this call.
         if (crystalAdd != null)
         {
-            crystalAdd(position);
+            crystalAdd(value, position);
         }
     }
 

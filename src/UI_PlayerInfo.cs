@@ -263,6 +263,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         // add duplicate handlers.
         OreMountain.Instance.SetInfoDisPlay(this);
         PlayerInfo.Instance().coinAdd += this.AddGoldCoin;
+        PlayerInfo.Instance().crystalAdd += this.AddCrystal;
         Helicopter.Instance.showHelicopterWarnCb = new Action(this.ShowHelicopterWarn);
         PlayerInfo.Instance().crystalUpdate += this.UpdateCoinsAndCrystal;
         PlayerInfo.Instance().cointUpdate += this.UpdateCoinsAndCrystal;
