@@ -3,24 +3,12 @@ namespace UnityEngine
 {
     public class BoxCollider : Collider
     {
-        [SerializeField] Vector3 m_Center = Vector3.zero;
-        [SerializeField] Vector3 m_Size = Vector3.one;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public Vector3 size
-        {
-            get { return m_Size; }
-            set { m_Size = value; }
-        }
+        public Vector3 center = Vector3.zero;
+        public Vector3 size = Vector3.one;
 
         internal override Shape GetShape()
         {
-            return Shape.Box(transform.TransformPoint(m_Center), Vector3.Scale(m_Size, transform.lossyScale));
+            return Shape.Box(transform.TransformPoint(center), Vector3.Scale(size, transform.lossyScale));
         }
     }
 }

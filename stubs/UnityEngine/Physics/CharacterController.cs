@@ -18,27 +18,9 @@ namespace UnityEngine
     /// </summary>
     public class CharacterController : Collider
     {
-        [SerializeField] Vector3 m_Center = Vector3.zero;
-        [SerializeField] float m_Radius = 0.5f;
-        [SerializeField] float m_Height = 2f;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public float radius
-        {
-            get { return m_Radius; }
-            set { m_Radius = value; }
-        }
-
-        public float height
-        {
-            get { return m_Height; }
-            set { m_Height = value; }
-        }
+        public Vector3 center = Vector3.zero;
+        public float radius = 0.5f;
+        public float height = 2f;
 
         public bool isGrounded
         {
@@ -62,7 +44,7 @@ namespace UnityEngine
 
         internal override Shape GetShape()
         {
-            return Shape.Sphere(transform.TransformPoint(m_Center), m_Radius * MaxAbs(transform.lossyScale));
+            return Shape.Sphere(transform.TransformPoint(center), radius * MaxAbs(transform.lossyScale));
         }
     }
 }

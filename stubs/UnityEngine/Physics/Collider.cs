@@ -9,20 +9,8 @@ namespace UnityEngine
     /// </summary>
     public abstract class Collider : Component
     {
-        [SerializeField] bool m_Enabled = true;
-        [SerializeField] bool m_IsTrigger;
-
-        public bool enabled
-        {
-            get { return m_Enabled; }
-            set { m_Enabled = value; }
-        }
-
-        public bool isTrigger
-        {
-            get { return m_IsTrigger; }
-            set { m_IsTrigger = value; }
-        }
+        public bool enabled = true;
+        public bool isTrigger;
 
         public Rigidbody attachedRigidbody
         {
@@ -38,7 +26,7 @@ namespace UnityEngine
         /// <summary>Alive for physics: not destroyed, on an active object, enabled.</summary>
         internal virtual bool Live
         {
-            get { return this && gameObject != null && gameObject.activeInHierarchy && m_Enabled; }
+            get { return this && gameObject != null && gameObject.activeInHierarchy && enabled; }
         }
 
         internal abstract Shape GetShape();

@@ -3,24 +3,12 @@ namespace UnityEngine
 {
     public class SphereCollider : Collider
     {
-        [SerializeField] Vector3 m_Center = Vector3.zero;
-        [SerializeField] float m_Radius = 0.5f;
-
-        public Vector3 center
-        {
-            get { return m_Center; }
-            set { m_Center = value; }
-        }
-
-        public float radius
-        {
-            get { return m_Radius; }
-            set { m_Radius = value; }
-        }
+        public Vector3 center = Vector3.zero;
+        public float radius = 0.5f;
 
         internal override Shape GetShape()
         {
-            return Shape.Sphere(transform.TransformPoint(m_Center), m_Radius * MaxAbs(transform.lossyScale));
+            return Shape.Sphere(transform.TransformPoint(center), radius * MaxAbs(transform.lossyScale));
         }
     }
 }
