@@ -10,7 +10,6 @@ namespace UnityEngine
     {
         internal static readonly List<Transform> roots = new List<Transform>();
         static readonly List<Component> all = new List<Component>();
-        static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 
         internal static void Register(Component c)
@@ -211,19 +210,8 @@ namespace UnityEngine
             }
         }
 
-        internal static void Destroy(Object obj)
-        {
-            if (obj != null && !pendingDestroy.Contains(obj)) pendingDestroy.Add(obj);
-        }
-
         internal static void FlushDestroyed()
         {
-            while (pendingDestroy.Count > 0)
-            {
-                var list = pendingDestroy.ToArray();
-                pendingDestroy.Clear();
-                foreach (var o in list) DestroyNow(o);
-            }
             all.RemoveAll(c => c.destroyed);
         }
 

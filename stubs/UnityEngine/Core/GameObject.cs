@@ -15,16 +15,8 @@ namespace UnityEngine
         [NonSerialized] Transform trans;
 
         public string tag = "Untagged";
-        public int layer;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name) : this(name, false, false) { }
-
-        public GameObject(string name, params Type[] components) : this(name, false, false)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
 
         internal GameObject(string name, bool isTemplate, bool rect)
         {

@@ -87,10 +87,8 @@ namespace UnityEngine
         // One frame of the player loop: fixed steps with physics, Start, Update, LateUpdate, scene loads, destruction.
         public static void Frame()
         {
-            Time.frameCount++;
             Time.deltaTime = Time.Frame * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += Time.Frame;
             Engine.RunStarts();
             while (fixedTime + Time.fixedDeltaTime <= Time.time + 1e-5f)
             {

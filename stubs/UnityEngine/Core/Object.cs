@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.Object (engine API), headless: identity, names, Instantiate, Destroy.
+// Stand-in for Unity's UnityEngine.Object (engine API), headless: identity, names, Instantiate.
 using System;
 using UnityEngine.SceneManagement;
 
@@ -36,23 +36,9 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Prefabs.Instantiate(original, null, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Prefabs.Instantiate(original, parent, false, null, null); }
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Prefabs.Instantiate(original, parent, worldPositionStays, null, null); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Prefabs.Instantiate(original, null, true, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Prefabs.Instantiate(original, parent, true, position, rotation); }
-        public static Object Instantiate(Object original) { return Prefabs.Instantiate(original, null, false, null, null); }
-
-        public static void Destroy(Object obj) { Engine.Destroy(obj); }
-        public static void Destroy(Object obj, float t) { Engine.Destroy(obj); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Prefabs.Instantiate(original, null); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Prefabs.Instantiate(original, parent); }
 
         public static void DontDestroyOnLoad(Object target) { SceneManager.KeepOnLoad(target); }
-
-        public static T FindObjectOfType<T>() where T : Component
-        {
-            var all = Engine.FindAll<T>();
-            return all.Count > 0 ? all[0] : null;
-        }
     }
 }

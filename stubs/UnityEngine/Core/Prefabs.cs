@@ -15,7 +15,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> types = new Dictionary<string, Type>();
         const BindingFlags Members = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        internal static Object Instantiate(Object original, Transform parent, bool worldStays, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original, Transform parent)
         {
             GameObject src = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<object, object>();
@@ -25,20 +25,13 @@ namespace UnityEngine
             {
                 clone.transform.parentT = parent;
                 parent.children.Add(clone.transform);
-                if (worldStays && !position.HasValue)
-                {
-                    clone.transform.position = src.transform.position;
-                    clone.transform.rotation = src.transform.rotation;
-                }
             }
             else
             {
                 clone.transform.localPosition = src.transform.position;
                 clone.transform.localRotation = src.transform.rotation;
             }
-            if (position.HasValue) clone.transform.position = position.Value;
-            if (rotation.HasValue) clone.transform.rotation = rotation.Value;
-            if (parent == null || !parent.go.template) Engine.Spawn(clone);
+            Engine.Spawn(clone);
             return (Object)map[original];
         }
 
@@ -56,7 +49,6 @@ namespace UnityEngine
             var go = new GameObject(src.name, true, src.transform is RectTransform);
             go.activeSelfFlag = src.activeSelfFlag;
             go.tag = src.tag;
-            go.layer = src.layer;
             go.transform.CopyLocal(src.transform);
             map[src] = go;
             map[src.transform] = go.transform;

@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public float progress { get { return progressValue; } }
         public bool isDone { get { return done; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
 
         public event Action<AsyncOperation> completed
         {
@@ -47,9 +45,6 @@ namespace UnityEngine.SceneManagement
 
         public string name { get { return SceneManager.Data(handle)?.name; } }
         public bool isLoaded { get { return SceneManager.Data(handle)?.loaded ?? false; } }
-        public int buildIndex { get { return handle; } }
-        public bool IsValid() { return SceneManager.Data(handle) != null; }
-        public int handleValue { get { return handle; } }
         public override string ToString() { return name; }
     }
 
@@ -85,13 +80,6 @@ namespace UnityEngine.SceneManagement
 
         public static int sceneCount { get { Active(); return scenes.Count; } }
         public static Scene GetSceneAt(int index) { Active(); return new Scene { handle = scenes[index].handle }; }
-        public static Scene GetActiveScene() { return new Scene { handle = Active().handle }; }
-
-        public static Scene GetSceneByName(string name)
-        {
-            var s = scenes.Find(x => x.name == name);
-            return new Scene { handle = s?.handle ?? -2 };
-        }
 
         internal static void KeepOnLoad(Object target)
         {
@@ -134,8 +122,6 @@ namespace UnityEngine.SceneManagement
             operations.Add(op);
             return op;
         }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 
         public static AsyncOperation UnloadSceneAsync(Scene scene)
         {
