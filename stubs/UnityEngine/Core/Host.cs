@@ -103,6 +103,8 @@ namespace UnityEngine
             Engine.RunUpdates("LateUpdate");
             SceneManager.Tick();
             Engine.FlushDestroyed();
+            // As a phone's player does at launch: the app is running (not paused) from the end of the first frame.
+            if (Time.frameCount == 1) Engine.Broadcast("OnApplicationPause", false);
         }
 
         // The pointer events come inside a frame, as from the event system: new objects have had their Start.

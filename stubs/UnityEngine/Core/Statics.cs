@@ -33,7 +33,7 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string version { get { return "1.0"; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
         public static int targetFrameRate { get; set; }
 
         public static SystemLanguage systemLanguage
