@@ -30,7 +30,8 @@ namespace UnityEngine
 
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static string version { get { return "1.0"; } }
-        public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+        // The phone stand-in is online (the store stand-in answers); nothing reaches outside this machine.
+        public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         public static SystemLanguage systemLanguage
         {
