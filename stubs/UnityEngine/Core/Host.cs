@@ -13,6 +13,7 @@ namespace UnityEngine
     public static class Host
     {
         static float fixedTime;
+        static bool launched;
 
         public static void Run(TextReader input)
         {
@@ -102,7 +103,8 @@ namespace UnityEngine
             SceneManager.Tick();
             Engine.FlushDestroyed();
             // As a phone's player does at launch: the app is running (not paused) from the end of the first frame.
-            if (Time.frameCount == 1) Engine.Broadcast("OnApplicationPause", false);
+            if (!launched) Engine.Broadcast("OnApplicationPause", false);
+            launched = true;
         }
 
         // The pointer events come inside a frame, as from the event system: new objects have had their Start.
