@@ -6,7 +6,7 @@ namespace Program.Tests;
 /// <summary>Issue 7: phone services — the ad SDK start, ad calls, remote parameters, the store, analytics, the daily reward.</summary>
 public class PhoneTests
 {
-        static JsonElement Ints(Game game) => JsonDocument.Parse(game.Prefs).RootElement.GetProperty("ints");
+    static JsonElement Ints(Game game) => JsonDocument.Parse(game.Prefs).RootElement.GetProperty("ints");
 
     static string FirstStartTime(Game game) =>
         JsonDocument.Parse(game.Prefs).RootElement.GetProperty("strings").GetProperty("FirstStartTime").GetString();
