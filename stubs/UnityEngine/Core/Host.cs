@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's frame loop (the host), headless: runs frames and reads typed commands
-// (frames, wait, click, hold, tap, key, show, quit) one a line; '#' starts a comment; end of input = quit.
+// (frames, wait, click, hold, tap, key, type, show, quit) one a line; '#' starts a comment; end of input = quit.
 using System;
 using UnityEngine.SceneManagement;
 using System.Globalization;
@@ -66,6 +66,11 @@ namespace UnityEngine
                     Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), cmd[1], true));
                     Frame();
                     Input.keysDown.Clear();
+                    break;
+                case "type":
+                    var field = Engine.FindPath(cmd[1], true)?.GetComponent<InputField>();
+                    if (field == null) Console.WriteLine("type: no input field " + cmd[1]);
+                    else field.text = string.Join(" ", cmd, 2, cmd.Length - 2);
                     break;
                 case "show":
                     Console.Write(Show());
