@@ -1,18 +1,14 @@
 using System.Text.RegularExpressions;
 
+using static Program.Tests.Game;
+
 namespace Program.Tests;
 
 /// <summary>Issue 4: level 1 from the lobby — waves, monsters, the house's fire, rewards, the round's end.</summary>
 public class BattleTests
 {
-    const string Upgrade = "click UI_SkillPanel/SkillScrollView/Skill0/CanUpdate/UpgradeButton";
-
-    // The text of each "> show", in order.
-    static string[] Shows(string output) => output.Split("> show").Skip(1).ToArray();
-
-    // Level 1 won: the cheat's gold buys ten damage upgrades (/work/notes/battle-win.txt).
-    static string[] WinScript(params string[] before) =>
-        before.Concat(new[] { "wait 6", "key P" }).Concat(Enumerable.Repeat(Upgrade, 10)).Concat(new[] { "wait 10", "show", "wait 64", "show" }).ToArray();
+    // Level 1 won (the cheat's gold buys ten damage upgrades) after the given commands, with a show in battle and one at the end.
+    static string[] WinScript(params string[] before) => [.. before, .. Win[..^1], "wait 10", "show", "wait 64", "show"];
 
     // A show every step seconds, count times.
     static IEnumerable<string> Every(double step, int count) =>
@@ -25,7 +21,7 @@ public class BattleTests
         string output = game.Run("wait 6", "show");
         Assert.Contains("State_LobbyToInGame", output);
         Assert.Contains("GamePlay", output);
-        string screen = Shows(output)[0];
+        string screen = Shows(output)[1];
         Assert.Contains("[UI_InGame]", screen);
         Assert.Contains("Toggle_Speed: off", screen);
         Assert.Contains("[UI_PlayerInfo]", screen);
@@ -37,14 +33,14 @@ public class BattleTests
     {
         using var game = new Game();
         var shows = Shows(game.Run("wait 6", "show", "wait 15", "show", "wait 13.5", "show", "wait 1", "show", "wait 15", "show"));
-        Assert.Contains("waveDay: \"第1天：第1波\"", shows[0]);
-        Assert.Contains("waveDay: \"第1天：第2波\"", shows[1]);
-        Assert.DoesNotContain("UI_DayTips", shows[2]);
-        Assert.Contains("waveDay: \"第2天：第3波\"", shows[3]);
-        Assert.Contains("UI_DayTips/Text: \"第2天\"", shows[3]);
+        Assert.Contains("waveDay: \"第1天：第1波\"", shows[1]);
+        Assert.Contains("waveDay: \"第1天：第2波\"", shows[2]);
+        Assert.DoesNotContain("UI_DayTips", shows[3]);
+        Assert.Contains("waveDay: \"第2天：第3波\"", shows[4]);
+        Assert.Contains("UI_DayTips/Text: \"第2天\"", shows[4]);
         // The table's fourth and last wave plays (GetNextWave's index).
-        Assert.Contains("waveDay: \"第2天：第4波\"", shows[4]);
-        string fill = Regex.Match(shows[4], "WaveTimeFillAmount: fill ([0-9.]+)").Groups[1].Value;
+        Assert.Contains("waveDay: \"第2天：第4波\"", shows[5]);
+        string fill = Regex.Match(shows[5], "WaveTimeFillAmount: fill ([0-9.]+)").Groups[1].Value;
         Assert.InRange(double.Parse(fill, System.Globalization.CultureInfo.InvariantCulture), 0.01, 0.99);
     }
 
@@ -140,8 +136,8 @@ public class BattleTests
     {
         using var game = new Game();
         var shows = Shows(game.Run("wait 6", "click UI_InGame/Toggle_Speed", "wait 16", "show"));
-        Assert.Contains("Toggle_Speed: on", shows[0]);
-        Assert.Contains("waveDay: \"第2天：第3波\"", shows[0]);
+        Assert.Contains("Toggle_Speed: on", shows[1]);
+        Assert.Contains("waveDay: \"第2天：第3波\"", shows[1]);
     }
 
     [Fact]
@@ -149,10 +145,10 @@ public class BattleTests
     {
         using var game = new Game();
         var shows = Shows(game.Run("wait 6", "show", "wait 8", "show", "wait 16", "show"));
-        Assert.DoesNotContain("OreMountainJump", shows[0]);
-        Assert.Contains("Mine/OreMountainJump: \"5\"", shows[1]);
-        Assert.Contains("Crystal/Text: \"5\"", shows[1]);
-        Assert.Contains("Crystal/Text: \"15\"", shows[2]);
+        Assert.DoesNotContain("OreMountainJump", shows[1]);
+        Assert.Contains("Mine/OreMountainJump: \"5\"", shows[2]);
+        Assert.Contains("Crystal/Text: \"5\"", shows[2]);
+        Assert.Contains("Crystal/Text: \"15\"", shows[3]);
     }
 
     [Fact]
@@ -170,9 +166,9 @@ public class BattleTests
     {
         using var game = new Game();
         var shows = Shows(game.Run("wait 60", "show", "wait 18", "show"));
-        Assert.DoesNotContain("[UI_Lose]", shows[0]);
-        Assert.Contains("[UI_Lose]", shows[1]);
-        Assert.DoesNotContain("[UI_InGame]", shows[1]);
+        Assert.DoesNotContain("[UI_Lose]", shows[1]);
+        Assert.Contains("[UI_Lose]", shows[2]);
+        Assert.DoesNotContain("[UI_InGame]", shows[2]);
         Assert.Equal("False", game.Saved("PlayerInfo", "IsWinGame"));
     }
 }

@@ -35,6 +35,15 @@ public sealed class Game : IDisposable
         return output.Result + error.Result;
     }
 
+    /// <summary>Buys a level of the skill panel's first row (damage).</summary>
+    public const string Upgrade = "click UI_SkillPanel/SkillScrollView/Skill0/CanUpdate/UpgradeButton";
+
+    /// <summary>Level 1 from a fresh folder with the cheat's gold spent on ten damage upgrades: UI_Win at ~68 s.</summary>
+    public static readonly string[] Win = ["wait 6", "key P", .. Enumerable.Repeat(Upgrade, 10), "wait 74"];
+
+    /// <summary>The output split at each "> show": index 1 is the first show.</summary>
+    public static string[] Shows(string output) => output.Split("> show");
+
     public string Prefs => File.ReadAllText(Path.Combine(Folder, "PlayerPrefs.json"));
 
     /// <summary>A field of a saved object, as SaveDataManager writes it: PlayerPrefs key, then the object's JSON.</summary>

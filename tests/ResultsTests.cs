@@ -1,13 +1,10 @@
+using static Program.Tests.Game;
+
 namespace Program.Tests;
 
 /// <summary>Issue 5: results, revive, helicopter, supply drops, anger and the mountain speed-up.</summary>
 public class ResultsTests
 {
-    const string Upgrade = "click UI_SkillPanel/SkillScrollView/Skill0/CanUpdate/UpgradeButton";
-
-    /// <summary>Level 1 from a fresh folder with the cheat and 10 damage upgrades: UI_Win at ~68 s.</summary>
-    static readonly string[] Win = ["wait 6", "key P", .. Enumerable.Repeat(Upgrade, 10), "wait 74"];
-
     /// <summary>Level 1 from a fresh folder, nobody acts: the house dies at ~64 s, UI_Lose.</summary>
     static readonly string[] Lose = ["wait 78"];
 
@@ -22,8 +19,6 @@ public class ResultsTests
         return game.Run(["wait 3", "click UI_LevelUp/btn_ChangeModel", "wait 1", "click UI_LevelUp/btn_Start",
             "wait 3", "key P", .. Enumerable.Repeat(Upgrade, 15), $"wait {seconds}", .. then]);
     }
-
-    static string[] Shows(string output) => output.Split("> show");
 
     [Fact]
     public void VictoryShowsTheWinScreenWhoseButtonLeadsThroughTheCurtainToTheLobbyThenTheUpgradeScreen()

@@ -1,21 +1,16 @@
+using static Program.Tests.Game;
+
 namespace Program.Tests;
 
 /// <summary>Issue 6: the upgrade screen, skill upgrades, unlocks, tips, guides, endless mode, the CMD panel.</summary>
 public class UpgradeTests
 {
-    const string Upgrade = "click UI_SkillPanel/SkillScrollView/Skill0/CanUpdate/UpgradeButton";
-
     // Level 1 won from a fresh folder (cheat P and ten gold upgrades), then back to the lobby and on to the upgrade screen.
-    static readonly string[] WinThenUpgradeScreen = new[] { "wait 6", "key P" }
-        .Concat(Enumerable.Repeat(Upgrade, 10))
-        .Concat(new[] { "wait 74", "click UI_Win/btn_ReturnMenu", "wait 3", "click UI_Login/btn_Start", "wait 3" })
-        .ToArray();
+    static readonly string[] WinThenUpgradeScreen = [.. Win, "click UI_Win/btn_ReturnMenu", "wait 3", "click UI_Login/btn_Start", "wait 3"];
 
     static readonly string[] SixTaps = Enumerable.Repeat("tap 10 10", 6).ToArray();
 
     static readonly string[] LeaveBattle = { "click UI_InGame/Setting", "click Button_BackToLobby", "click WarnExit", "wait 3" };
-
-    static string[] Shows(string output) => output.Split("> show");
 
     static Game SecondStart()
     {
