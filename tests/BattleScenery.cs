@@ -5,8 +5,9 @@ namespace Program.Tests;
 /// <summary>
 /// Issue 4, job 11 (clouds, tree): nothing the game prints shows them, so the level scene is loaded
 /// in this process through Resources and run with the stand-in's frame loop. The engine's statics are
-/// process-wide: this is the only test that loads the engine in the test process.
+/// process-wide: the tests that load it in this process share one collection, so they never run at once.
 /// </summary>
+[Collection("Engine in process")]
 public class BattleScenery
 {
     [Fact]

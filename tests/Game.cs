@@ -47,9 +47,12 @@ public sealed class Game : IDisposable
     public string Prefs => File.ReadAllText(Path.Combine(Folder, "PlayerPrefs.json"));
 
     /// <summary>A field of a saved object, as SaveDataManager writes it: PlayerPrefs key, then the object's JSON.</summary>
-    public string Saved(string key, string field)
+    public string Saved(string key, string field) => Saved(Prefs, key, field);
+
+    /// <summary>The same, read from the text of a PlayerPrefs file.</summary>
+    public static string Saved(string prefsText, string key, string field)
     {
-        using var prefs = JsonDocument.Parse(Prefs);
+        using var prefs = JsonDocument.Parse(prefsText);
         using var outer = JsonDocument.Parse(prefs.RootElement.GetProperty("strings").GetProperty(key).GetString()!);
         using var inner = JsonDocument.Parse(outer.RootElement.GetProperty(key == "UnlockSkill" ? "SkillManager" : key).GetString()!);
         return inner.RootElement.GetProperty(field).ToString();
