@@ -11,14 +11,6 @@ namespace UnityEngine
         private float m_InTangent;
         private float m_OutTangent;
 
-        public Keyframe(float time, float value)
-        {
-            m_Time = time;
-            m_Value = value;
-            m_InTangent = 0f;
-            m_OutTangent = 0f;
-        }
-
         public Keyframe(float time, float value, float inTangent, float outTangent)
         {
             m_Time = time;
@@ -48,11 +40,6 @@ namespace UnityEngine
             this.keys = keys;
         }
 
-        public AnimationCurve()
-        {
-            m_Keys = new Keyframe[0];
-        }
-
         public Keyframe[] keys
         {
             get { return (Keyframe[])m_Keys.Clone(); }
@@ -61,19 +48,6 @@ namespace UnityEngine
                 m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
                 Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
             }
-        }
-
-        public int length { get { return m_Keys.Length; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        public int AddKey(float time, float value)
-        {
-            Keyframe[] k = new Keyframe[m_Keys.Length + 1];
-            Array.Copy(m_Keys, k, m_Keys.Length);
-            k[m_Keys.Length] = new Keyframe(time, value);
-            keys = k;
-            return Array.FindIndex(m_Keys, x => x.time == time);
         }
 
         public float Evaluate(float time)

@@ -5,12 +5,6 @@ namespace UnityEngine
     {
         private static System.Random rng = new System.Random();
 
-        /// <summary>Restarts the sequence from a seed (tests use it for repeatable runs).</summary>
-        public static void InitState(int seed)
-        {
-            rng = new System.Random(seed);
-        }
-
         /// <summary>A float in [0, 1], both ends included.</summary>
         public static float value
         {
