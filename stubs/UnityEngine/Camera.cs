@@ -11,7 +11,6 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
         public bool orthographic;
         public float orthographicSize = 5f;
 
@@ -51,12 +50,6 @@ namespace UnityEngine
             HalfExtents(out hx, out hy);
             float depth = orthographic || local.z == 0f ? 1f : local.z;
             return new Vector3(local.x / (depth * hx) * 0.5f + 0.5f, local.y / (depth * hy) * 0.5f + 0.5f, local.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
 
         /// <summary>The ray from the near plane through a screen point (pixels, z ignored).</summary>

@@ -40,11 +40,6 @@ namespace UnityEngine.Events
             }
         }
 
-        public void RemoveListener(UnityAction call)
-        {
-            Calls.RemoveAll(c => c == call);
-        }
-
         public void RemoveAllListeners()
         {
             Calls.Clear();
@@ -85,16 +80,6 @@ namespace UnityEngine.Events
             {
                 Calls.Add(call);
             }
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            Calls.RemoveAll(c => c == call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            Calls.Clear();
         }
 
         public void Invoke(T0 arg0)

@@ -98,8 +98,6 @@ namespace UnityEngine
             return found;
         }
 
-        internal static bool HasMessage(Component c, string name) { return Lookup(c.GetType(), name) != null; }
-
         // Calls a message by name on a component, as Unity does; an exception is logged and the frame goes on.
         internal static bool Call(Component c, string name, object arg = null, bool sendMessage = false)
         {

@@ -33,23 +33,13 @@ namespace UnityEngine
             }
         }
 
-        internal void ReplaceTransform(Transform t)
-        {
-            int i = components.IndexOf(trans);
-            trans = t;
-            t.go = this;
-            components[i] = t;
-        }
-
         public GameObject gameObject { get { return this; } }
         public Transform transform { get { return trans; } }
-        public bool activeSelf { get { return activeSelfFlag; } }
         public bool activeInHierarchy
         {
             get { return !destroyed && activeSelfFlag && (trans.parentT == null || trans.parentT.go.activeInHierarchy); }
         }
         internal bool InWorld { get { return !template && !destroyed; } }
-        public Scene scene { get { return sceneRef; } }
 
         public bool CompareTag(string t) { return tag == t; }
 
@@ -106,12 +96,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return trans.GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return trans.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return trans.GetComponentsInChildren<T>(false); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return trans.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return trans.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -126,8 +110,6 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
             }
         }
-
-        public static GameObject Find(string path) { return Engine.FindPath(path, false); }
     }
 
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }

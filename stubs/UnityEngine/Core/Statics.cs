@@ -20,8 +20,8 @@ namespace UnityEngine
         public static float timeScale { get { return scale; } set { scale = Mathf.Max(0f, value); } }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer, LinuxEditor }
-    public enum SystemLanguage { Chinese, English, ChineseSimplified, ChineseTraditional, Unknown }
+    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsEditor, IPhonePlayer, Android, LinuxPlayer }
+    public enum SystemLanguage { Chinese, English, ChineseSimplified, ChineseTraditional }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class Application
@@ -65,7 +65,6 @@ namespace UnityEngine
         public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
     }
 
     public static class PlayerPrefs
@@ -123,15 +122,13 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public TouchPhase phase { get; set; }
-        public Vector2 position { get; set; }
     }
 
     public enum KeyCode
     {
-        None, Backspace, Delete, Tab, Return, Escape, Space,
-        Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, RightArrow, LeftArrow, Mouse0, Mouse1
+        Delete, Escape,
+        Alpha1, Alpha2, Alpha3, Alpha4,
+        P, T
     }
 
     public static class Input
@@ -172,15 +169,13 @@ namespace UnityEngine
     {
         public Type m_Type0, m_Type1, m_Type2;
         public RequireComponent(Type t) { m_Type0 = t; }
-        public RequireComponent(Type t, Type t2) { m_Type0 = t; m_Type1 = t2; }
     }
 }
 
 namespace UnityEngine.Assertions
 {
+    // Imported by two scripts, nothing used from it; the class keeps the namespace visible to them.
     public static class Assert
     {
-        public static void IsTrue(bool condition) { if (!condition) Debug.LogError("Assertion failed"); }
-        public static void IsNotNull(object value) { if (value == null) Debug.LogError("Assertion failed: null"); }
     }
 }

@@ -8,10 +8,8 @@ namespace UnityEngine
     public enum WrapMode
     {
         Default = 0,
-        Once = 1,
         Loop = 2,
-        PingPong = 4,
-        ClampForever = 8
+        PingPong = 4
     }
 
     public class AnimationEvent
@@ -71,17 +69,6 @@ namespace UnityEngine
         public bool enabled { get; set; }
 
         public WrapMode wrapMode { get; set; }
-
-        public float length
-        {
-            get { return clip.length; }
-        }
-
-        public float normalizedTime
-        {
-            get { return clip.length > 0f ? time / clip.length : 0f; }
-            set { time = value * clip.length; }
-        }
 
         /// <summary>
         /// Set by Play: the next advance also fires events at the start time itself.

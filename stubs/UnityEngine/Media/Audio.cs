@@ -15,8 +15,6 @@ namespace UnityEngine
 
         public bool loop;
 
-        public float volume = 1f;
-
         public bool mute;
 
         public bool playOnAwake = true;
@@ -53,11 +51,6 @@ namespace UnityEngine
             playing = true;
             this.delay = delay;
             playedTime = 0f;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
 
         private void OnEnable()

@@ -5,10 +5,6 @@ namespace UnityEngine
     {
         public Color color = Color.white;
 
-        public Material()
-        {
-        }
-
         public Material(Material source)
         {
             color = source.color;
@@ -22,8 +18,6 @@ namespace UnityEngine
 
     public class Renderer : Component
     {
-        public bool enabled = true;
-
         [SerializeField]
         private Material m_Material;
 
@@ -56,7 +50,5 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public float intensity = 1f;
-
-        public Color color = Color.white;
     }
 }

@@ -71,15 +71,6 @@ namespace UnityEngine
             return new Vector3(Mathf.Clamp(p.x, min.x, max.x), Mathf.Clamp(p.y, min.y, max.y), Mathf.Clamp(p.z, min.z, max.z));
         }
 
-        public bool Contains(Vector3 p)
-        {
-            if (sphere)
-            {
-                return (p - center).sqrMagnitude <= radius * radius;
-            }
-            return p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y && p.z >= min.z && p.z <= max.z;
-        }
-
         /// <summary>True when this shape touches a sphere (center c, radius r).</summary>
         public bool TouchesSphere(Vector3 c, float r)
         {

@@ -8,21 +8,10 @@ namespace UnityEngine
         [NonSerialized] Vector3 m_Velocity;
         [NonSerialized] Vector3 m_AngularVelocity;
 
-        public bool isKinematic;
-        public bool useGravity = true;
-        public float mass = 1f;
-
         public Vector3 velocity
         {
             get { return m_Velocity; }
             set { m_Velocity = value; }
-        }
-
-        /// <summary>Radians per second.</summary>
-        public Vector3 angularVelocity
-        {
-            get { return m_AngularVelocity; }
-            set { m_AngularVelocity = value; }
         }
 
         /// <summary>Velocity of a world point moving with the body (pivot taken as center of mass).</summary>

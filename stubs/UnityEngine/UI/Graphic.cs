@@ -4,8 +4,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-
-        public bool raycastTarget = true;
     }
 
     public abstract class MaskableGraphic : Graphic
@@ -22,8 +20,6 @@ namespace UnityEngine.UI
         public enum Type
         {
             Simple,
-            Sliced,
-            Tiled,
             Filled
         }
 

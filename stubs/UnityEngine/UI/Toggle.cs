@@ -146,17 +146,5 @@ namespace UnityEngine.UI
                 }
             }
         }
-
-        public bool AnyTogglesOn()
-        {
-            foreach (Toggle toggle in Toggles)
-            {
-                if (toggle != null && toggle.isOn)
-                {
-                    return true;
-                }
-            }
-            return false;
-        }
     }
 }
