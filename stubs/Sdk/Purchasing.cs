@@ -7,30 +7,23 @@ namespace UnityEngine.Purchasing
     public enum ProductType
     {
         Consumable,
-        NonConsumable,
-        Subscription
+        NonConsumable
     }
 
     public enum PurchaseProcessingResult
     {
-        Complete,
-        Pending
+        Complete
     }
 
     public enum PurchaseFailureReason
     {
-        PurchasingUnavailable,
         ProductUnavailable,
-        UserCancelled,
-        PaymentDeclined,
-        Unknown
+        PaymentDeclined
     }
 
     public enum InitializationFailureReason
     {
-        PurchasingUnavailable,
-        NoProductsAvailable,
-        AppNotKnown
+        PurchasingUnavailable
     }
 
     public interface IPurchasingModule
@@ -112,7 +105,6 @@ namespace UnityEngine.Purchasing
     public interface IStoreListener
     {
         void OnInitialized(IStoreController controller, IExtensionProvider extensions);
-        void OnInitializeFailed(InitializationFailureReason error);
         PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs e);
         void OnPurchaseFailed(Product i, PurchaseFailureReason p);
     }
@@ -178,12 +170,6 @@ namespace UnityEngine.Purchasing
             {
                 held.Add(new Product(definition));
             }
-        }
-
-        /// <summary>The products the store was initialised with.</summary>
-        public IList<Product> products
-        {
-            get { return held.AsReadOnly(); }
         }
 
         public void InitiatePurchase(string productId)

@@ -40,14 +40,4 @@ public class TweenAlpha : UGUITweener
     {
         value = from + (to - from) * factor;
     }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value;
-    }
 }

@@ -33,14 +33,4 @@ public class TweenPosition : UGUITweener
     {
         value = from + (to - from) * factor;
     }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value;
-    }
 }

@@ -20,14 +20,4 @@ public class TweenRotation : UGUITweener
     {
         value = Quaternion.Euler(from + (to - from) * factor);
     }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value.eulerAngles;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value.eulerAngles;
-    }
 }

@@ -17,14 +17,4 @@ public class TweenScale : UGUITweener
     {
         value = from + (to - from) * factor;
     }
-
-    public override void SetStartToCurrentValue()
-    {
-        from = value;
-    }
-
-    public override void SetEndToCurrentValue()
-    {
-        to = value;
-    }
 }

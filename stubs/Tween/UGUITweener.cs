@@ -51,11 +51,6 @@ public abstract class UGUITweener : MonoBehaviour
         Play(true);
     }
 
-    public void PlayReverse()
-    {
-        Play(false);
-    }
-
     /// <summary>
     /// Goes back to the start of the current direction (factor 0 forward, 1 reverse), applies it,
     /// and waits the delay again on the next play. Does not start or stop playing.

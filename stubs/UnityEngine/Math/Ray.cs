@@ -33,8 +33,6 @@ namespace UnityEngine
     {
         internal Collider m_Collider;
         internal Vector3 m_Point;
-        internal Vector3 m_Normal;
-        internal float m_Distance;
 
         public Collider collider { get { return m_Collider; } }
         public Transform transform { get { return m_Collider != null ? m_Collider.transform : null; } }

@@ -69,9 +69,7 @@ namespace UnityEngine
                     best = d;
                     hit = true;
                     hitInfo.m_Collider = c;
-                    hitInfo.m_Distance = d;
                     hitInfo.m_Point = ray.GetPoint(d);
-                    hitInfo.m_Normal = -ray.direction;
                 }
             }
             return hit;
@@ -99,9 +97,7 @@ namespace UnityEngine
                 h.m_Collider = c;
                 if (s.TouchesSphere(origin, radius))
                 {
-                    h.m_Distance = 0f;
                     h.m_Point = s.Closest(origin);
-                    h.m_Normal = -dir;
                     hits.Add(h);
                     continue;
                 }
@@ -113,9 +109,7 @@ namespace UnityEngine
                 if (d >= 0f && d <= maxDistance)
                 {
                     Vector3 at = origin + dir * d;
-                    h.m_Distance = d;
                     h.m_Point = s.Closest(at);
-                    h.m_Normal = -dir;
                     hits.Add(h);
                 }
             }
