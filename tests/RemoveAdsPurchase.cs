@@ -31,7 +31,7 @@ public class RemoveAdsPurchase
             var lobby = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/UI_Login"));
             Host.Frames(1);
             var removeAd = lobby.transform.Find("RemoveAd");
-            Assert.False(removeAd.gameObject.activeSelf);
+            Assert.False(removeAd.gameObject.activeInHierarchy);
 
             removeAd.GetComponent<Button>().onClick.Invoke();
             Assert.Contains("InitiatePurchase(TD_NoAD) -> failed", log.ToString());

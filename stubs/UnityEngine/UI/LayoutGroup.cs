@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine.UI layout groups (Horizontal, Vertical, Grid), headless: settings only, no layout pass.
+// Stand-in for Unity's UnityEngine.UI layout groups (the horizontal-or-vertical base and Grid), headless: settings only, no layout pass.
 namespace UnityEngine.UI
 {
     public abstract class LayoutGroup : MonoBehaviour
