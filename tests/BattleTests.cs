@@ -125,10 +125,11 @@ public class BattleTests
     public void MonstersCarryInfoPanelsAndHitsShowNumbers()
     {
         using var game = new Game();
-        string output = game.Run(new[] { "wait 6" }.Concat(Every(0.5, 52)).ToArray());
+        // By 56 s the bombers have reached the house, so it has shown a number of its own.
+        string output = game.Run(new[] { "wait 6" }.Concat(Every(0.5, 100)).ToArray());
         Assert.Contains("Infos/BeastInfo(Clone)/Beast/Name: \"Zombie\"", output);
         Assert.Contains("Infos/BeastInfo(Clone)/Beast/ATK: \"5\"", output);
-        Assert.Matches("\\[UI_PlayerInfo\\][^\\[]*BloodInfo\\(Clone\\)/Text: \"-[45]\"", output);
+        Assert.Matches("\\[UI_PlayerInfo\\][^\\[]*BloodInfo\\(Clone\\)/Text: \"-\\d+\"", output);
     }
 
     [Fact]
