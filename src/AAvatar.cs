@@ -549,6 +549,7 @@ abstract class AAvatar : AMonoEntity, IContainer,IActionTarget,IBuff,ISetupByTab
         // both cases.
         if (buffs.ContainsKey(key))
         {
+            baseAttribute -= buffs[key].buffAttribute;
             buffs[key] = debuff;
         }
         else
@@ -566,6 +567,7 @@ abstract class AAvatar : AMonoEntity, IContainer,IActionTarget,IBuff,ISetupByTab
                     break;
             }
         }
+        baseAttribute += debuff.buffAttribute;
         if (GetPlayerInfoDisplay() != null)
         {
             GetPlayerInfoDisplay().AddBuff(key, debuff);
@@ -583,8 +585,8 @@ abstract class AAvatar : AMonoEntity, IContainer,IActionTarget,IBuff,ISetupByTab
     {
         if (buffs.ContainsKey(key))
         {
-            // Removing a buff adds its buffAttribute to the base attributes.
-            baseAttribute += buffs[key].buffAttribute;
+            // Removing a buff takes its buffAttribute off the base attributes again.
+            baseAttribute -= buffs[key].buffAttribute;
             if (GetPlayerInfoDisplay() != null)
             {
                 GetPlayerInfoDisplay().ReMoveBuff(key);

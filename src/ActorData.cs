@@ -162,17 +162,16 @@ public class PlayerActorData:ActorData
         get 
         { 
             // For the first Mine weapon this is ATK plus three times BulletAttackDamage, so ATK 5
-            // with BulletAttackDamage 22 gives 71. The result is stored in bulletAttackDamage, the
-            // same field BulletAttackDamage falls back to. Without a Mine weapon,
-            // minetAttackDamage is returned.
+            // with BulletAttackDamage 22 gives 71. The result is stored in minetAttackDamage, which
+            // is returned as it stands without a Mine weapon.
             foreach (var item in GetAvatar().GetMainWeapon())
             {
                 AMonoEntity aMono = BulletManager.Instance().Templates[item.Value.NeedBulletId];
                  if (aMono is Mine)
                 {
                     BulletTable bulletTable = (BulletTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Bullet, item.Value.NeedBulletId);
-                    bulletAttackDamage = Mathf.RoundToInt(GetAvatar().GetAttributes().ATK + BulletAttackDamage*3);
-                    return bulletAttackDamage;
+                    minetAttackDamage = Mathf.RoundToInt(GetAvatar().GetAttributes().ATK + BulletAttackDamage*3);
+                    return minetAttackDamage;
                 }
             }
             return minetAttackDamage; 

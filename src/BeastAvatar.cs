@@ -131,13 +131,15 @@ internal abstract class BeastAvatar : AAvatar
                     effectGameObjectOnce.Play(Mathf.Pow(explosiveRadius / (float)skill.GetValue(1), 0.5f));
                     // A zero-distance sphere cast returns every collider inside the radius.
                     RaycastHit[] array = Physics.SphereCastAll(this.transform.position, explosiveRadius, Vector3.forward, 0f);
+                    List<AAvatar> avatars = new List<AAvatar>();
                     foreach (RaycastHit raycastHit in array)
                     {
                         AAvatar componentInParent = raycastHit.transform.GetComponentInParent<BeastAvatar>();
                         // The struck enemy is skipped here and takes the bullet's damage once
-                        // below.
-                        if (componentInParent && componentInParent != this)
+                        // below; an enemy with several colliders is hit once.
+                        if (componentInParent && componentInParent != this && !avatars.Contains(componentInParent))
                         {
+                            avatars.Add(componentInParent);
                             componentInParent.DealDamage((DamageInfo)info);
                         }
                     }
@@ -245,7 +247,7 @@ internal abstract class BeastAvatar : AAvatar
         if (vector.sqrMagnitude > 0f)
         {
             Quaternion b = Quaternion.LookRotation(vector, Vector3.up);
-            base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, b, 15.0f / Deltaime);
+            base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, b, 15.0f * Deltaime);
         }
         if (!this.GetCharacter().isGrounded)
         {

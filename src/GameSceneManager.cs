@@ -64,7 +64,7 @@ class GameSceneManager : MonoBehaviour
 
         if (worldID == currentWorld)
         {
-            if (worlds[currentWorld].Loading >= 1)
+            if (worlds.ContainsKey(currentWorld) && worlds[currentWorld].Loading >= 1)
             {
                 return null;
             }

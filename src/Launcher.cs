@@ -28,7 +28,7 @@ public class Launcher : MonoBehaviour
     /// <summary>
     /// Replays idle particle systems already under the muzzle. Within a child, hitting one that is
     /// still playing stops that child's loop, but later children are still checked. A new efx
-    /// instance is spawned only when nothing could be started.
+    /// instance is spawned only when nothing was playing or could be started.
     /// </summary>
     private void ShowMuzzleEffect()
     {
@@ -40,6 +40,7 @@ public class Launcher : MonoBehaviour
             {
                 if (pa.isPlaying)
                 {
+                    isSuccess = true;
                     break;
                 }
                 else

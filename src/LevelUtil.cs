@@ -131,16 +131,16 @@ public class LevelUtil : MonoBehaviour
         public float[] GetX(float y1)
         {
             float[] x = null;
-            float a = Mathf.Pow(b, 2) - 4 * this.a * (c - y1);
-            if (a > 0)
+            float d = Mathf.Pow(b, 2) - 4 * a * (c - y1);
+            if (d > 0)
             {
-                float x2 = -b + Mathf.Pow(a, 0.5f) / 2 * a;
-                float x1 = -b - Mathf.Pow(a, 0.5f) / 2 * a;
+                float x2 = (-b + Mathf.Pow(d, 0.5f)) / (2 * a);
+                float x1 = (-b - Mathf.Pow(d, 0.5f)) / (2 * a);
                 x = new float[] { x2, x1 };
             }
             else
             {
-                float x0 = -b / 2 * a;
+                float x0 = -b / (2 * a);
                 x = new float[] { x0 };
             }
             return x;
@@ -367,15 +367,22 @@ public class LevelUtil : MonoBehaviour
     /// <returns></returns>
     private int GetMonsterEquivalentWeight(int monsterId)
     {
-        // An id that is missing from monsters returns int.MaxValue, which drives the budget far
-        // below zero and ends selection. A boss id that is not also listed as a monster does the
-        // same right after it is picked. With duplicate ids, the last one wins.
+        // An id that is missing from monsters and bosses returns int.MaxValue, which drives the
+        // budget far below zero and ends selection. A boss weighs its BossEquivalentWeight. With
+        // duplicate ids, the last one wins.
         int mew = int.MaxValue;
         for (int i = 0; i < monsters.Count; i++)
         {
             if (monsters[i].monsterId == monsterId)
             {
                 mew = monsters[i].monsterEquivalentWeight;
+            }
+        }
+        for (int i = 0; i < bosses.Count; i++)
+        {
+            if (bosses[i].bossId == monsterId)
+            {
+                mew = bosses[i].BossEquivalentWeight;
             }
         }
         return mew;

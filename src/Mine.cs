@@ -100,7 +100,7 @@ internal class Mine : AMissile
 
             if (this.during <= 0)
             {
-                var a = Physics.SphereCastAll(this.transform.position, 5f, Vector3.up);
+                var a = Physics.SphereCastAll(this.transform.position, 5f, Vector3.up, 0f);
 
                 List<BeastAvatar> avatars = new List<BeastAvatar>();
 
@@ -139,7 +139,7 @@ internal class Mine : AMissile
         SoundManager.Instance.PlaySound(SFXEnum.Explode, transform.position);
         boomShit.Play();
 
-        var a = Physics.SphereCastAll(target.position, 5f, Vector3.up);
+        var a = Physics.SphereCastAll(target.position, 5f, Vector3.up, 0f);
 
         List<BeastAvatar> avatars = new List<BeastAvatar>();
 

@@ -22,6 +22,8 @@ public class PlayerTrigger : MonoBehaviour
 
     private List<BeastAvatar> PlayerTargetList = new List<BeastAvatar>();
 
+    private List<Collider> TargetColliders = new List<Collider>();
+
     /// <summary>
     /// Returns a copy, so callers may iterate while enter and exit events change the list.
     /// </summary>
@@ -41,14 +43,19 @@ public class PlayerTrigger : MonoBehaviour
     internal void Clear()
     {
         PlayerTargetList.Clear();
+        TargetColliders.Clear();
     }
 
     private void OnTriggerEnter(Collider other)
     {
         // Searching parents lets child colliders count. Contains keeps one entry per beast even
-        // when it has several colliders.
+        // when it has several colliders; each collider inside is kept for the exit check.
         BeastAvatar target = other.GetComponentInParent<BeastAvatar>();
 
+        if (target)
+        {
+            TargetColliders.Add(other);
+        }
         if (target && !PlayerTargetList.Contains(target))
         {
             PlayerTargetList.Add(target);
@@ -58,8 +65,10 @@ public class PlayerTrigger : MonoBehaviour
     private void OnTriggerExit(Collider other)
     {
         BeastAvatar target = other.GetComponentInParent<BeastAvatar>();
+        TargetColliders.Remove(other);
 
-        if (target)
+        // The beast stays a target while another of its colliders is still inside.
+        if (target && !TargetColliders.Exists(c => c && c.GetComponentInParent<BeastAvatar>() == target))
         {
             PlayerTargetList.Remove(target);
         }

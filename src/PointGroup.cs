@@ -71,7 +71,7 @@ internal class PointGroup : ScenePointInfo
     }
 
     /// <summary>
-    /// An entity deactivated inside the trigger sends no exit event, so it is dropped here. While
+    /// An entity deactivated or destroyed inside the trigger sends no exit event, so it is dropped here. While
     /// empty, and at least 0.5 s after the last first arrival, the group is released every frame.
     /// While occupied, InUse is called every frame.
     /// </summary>
@@ -80,7 +80,7 @@ internal class PointGroup : ScenePointInfo
         var list = new List<GameObject>(colliders);
         foreach (var other in list)
         {
-            if (!other.gameObject.activeInHierarchy)
+            if (!other || !other.gameObject.activeInHierarchy)
             {
                 colliders.Remove(other);
             }

@@ -56,7 +56,7 @@ internal class Zombie : BeastAvatar
         Firearm firearm = this.GetMainWeapon()[typeof(Box)];
         if (firearm.IsCoolingDown)
             return;
-        AUI_Effect uiEffect = UI_EffectManager.Instance.GetUIEffect(UIEffectType.mosterHit, (this.transform.position - target.transform.position) / 2f, true);
+        AUI_Effect uiEffect = UI_EffectManager.Instance.GetUIEffect(UIEffectType.mosterHit, (this.transform.position + target.transform.position) / 2f, true);
         uiEffect.Play();
         BoxDamageInfo info = new BoxDamageInfo(this);
         firearm.Launcher(target.transform, info);

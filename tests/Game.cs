@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 
 namespace Program.Tests;
 
@@ -56,6 +57,19 @@ public sealed class Game : IDisposable
         using var outer = JsonDocument.Parse(prefs.RootElement.GetProperty("strings").GetProperty(key).GetString()!);
         using var inner = JsonDocument.Parse(outer.RootElement.GetProperty(key == "UnlockSkill" ? "SkillManager" : key).GetString()!);
         return inner.RootElement.GetProperty(field).ToString();
+    }
+
+    /// <summary>Changes one field of the saved PlayerInfo between two starts.</summary>
+    public void SetSaved(string field, string value)
+    {
+        string path = Path.Combine(Folder, "PlayerPrefs.json");
+        var prefs = JsonNode.Parse(File.ReadAllText(path));
+        var outer = JsonNode.Parse(prefs["strings"]["PlayerInfo"].GetValue<string>());
+        var inner = JsonNode.Parse(outer["PlayerInfo"].GetValue<string>());
+        inner[field] = field == "DailyCrystalGetCount" ? JsonValue.Create(int.Parse(value)) : JsonValue.Create(value);
+        outer["PlayerInfo"] = inner.ToJsonString();
+        prefs["strings"]["PlayerInfo"] = outer.ToJsonString();
+        File.WriteAllText(path, prefs.ToJsonString());
     }
 
     public void Dispose() => Directory.Delete(Folder, true);

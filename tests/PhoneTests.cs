@@ -1,5 +1,4 @@
 using System.Text.Json;
-using System.Text.Json.Nodes;
 
 namespace Program.Tests;
 
@@ -10,19 +9,6 @@ public class PhoneTests
 
     static string FirstStartTime(Game game) =>
         JsonDocument.Parse(game.Prefs).RootElement.GetProperty("strings").GetProperty("FirstStartTime").GetString();
-
-    /// <summary>Changes one field of the saved PlayerInfo between two starts.</summary>
-    static void SetSaved(Game game, string field, string value)
-    {
-        string path = Path.Combine(game.Folder, "PlayerPrefs.json");
-        var prefs = JsonNode.Parse(File.ReadAllText(path));
-        var outer = JsonNode.Parse(prefs["strings"]["PlayerInfo"].GetValue<string>());
-        var inner = JsonNode.Parse(outer["PlayerInfo"].GetValue<string>());
-        inner[field] = field == "DailyCrystalGetCount" ? JsonValue.Create(int.Parse(value)) : JsonValue.Create(value);
-        outer["PlayerInfo"] = inner.ToJsonString();
-        prefs["strings"]["PlayerInfo"] = outer.ToJsonString();
-        File.WriteAllText(path, prefs.ToJsonString());
-    }
 
     [Fact]
     public void SdkStartsLogsInMapsBackToQuitAndKeepsTheLaunchRecords()
@@ -104,7 +90,7 @@ public class PhoneTests
     {
         using var game = new Game();
         game.Run("frames 10");
-        SetSaved(game, "DailyCrystalGetTime", DateTime.Now.AddMinutes(-2).ToString());
+        game.SetSaved("DailyCrystalGetTime", DateTime.Now.AddMinutes(-2).ToString());
         string output = game.Run("wait 2", "click UI_DailyReward/btn_DailyCrystal", "wait 3", "show",
             "click UI_DailyReward/btn_DailyCrystal", "wait 1");
         string shown = output.Substring(output.IndexOf("> show"));
@@ -120,14 +106,14 @@ public class PhoneTests
     {
         using var game = new Game();
         game.Run("frames 10");
-        SetSaved(game, "DailyCrystalGetCount", "3");
-        SetSaved(game, "LastLoginTime", DateTime.Now.ToString());
+        game.SetSaved("DailyCrystalGetCount", "3");
+        game.SetSaved("LastLoginTime", DateTime.Now.ToString());
         string output = game.Run("wait 1", "show", "click UI_DailyReward/btn_DailyCrystal");
         Assert.DoesNotContain("tex_CrystalCount", output);
         Assert.Contains("UI_DailyReward/btn_DailyCrystal is inactive", output);
         Assert.Equal("3", game.Saved("PlayerInfo", "DailyCrystalGetCount"));
 
-        SetSaved(game, "LastLoginTime", DateTime.Now.AddDays(-1).ToString());
+        game.SetSaved("LastLoginTime", DateTime.Now.AddDays(-1).ToString());
         output = game.Run("wait 1", "show");
         Assert.Contains("UI_DailyReward/tex_CrystalCount/Text: \"x50\"", output);
         Assert.Equal("0", game.Saved("PlayerInfo", "DailyCrystalGetCount"));

@@ -124,6 +124,17 @@ public class UpgradeTests
     }
 
     [Fact]
+    public void AnEndlessBossWaveBringsMonstersBesideTheBoss()
+    {
+        using var game = SecondStart();
+        game.SetSaved("IsWinGame", "True");
+        game.SetSaved("EndlessWaveIndex", "59");
+        var shows = Shows(game.Run("wait 2", "click UI_LevelUp/btn_ChangeModel", "wait 2", "click UI_LevelUp/btn_Continue", "wait 10", "show"));
+        Assert.Contains("Beast/Name: \"Boss Queen\"", shows[1]);
+        Assert.Contains("Beast/Name: \"Zombie\"", shows[1]);
+    }
+
+    [Fact]
     public void SixQuickClicksOpenTheCmdPanelWhichSetsASkillsLevel()
     {
         using var game = SecondStart();

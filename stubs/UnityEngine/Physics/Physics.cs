@@ -75,11 +75,6 @@ namespace UnityEngine
             return hit;
         }
 
-        public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction)
-        {
-            return SphereCastAll(origin, radius, direction, float.PositiveInfinity);
-        }
-
         /// <summary>
         /// Every non-trigger collider the sphere touches while swept from origin along direction
         /// for maxDistance. A zero direction or distance is a plain overlap test. Colliders touched
