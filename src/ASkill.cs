@@ -184,8 +184,8 @@ public abstract class ASkill : ISaveData, ISkill
     public bool Upgrade()
     {
         // The price is read before the increment, so the player pays GetLevelCrystals of the
-        // current level.
-        if (Level < MaxLevel && PlayerInfo.Instance().Crystals >= GetLevelCrystals(Level))
+        // current level. Level reads at most MaxLevel - 1, so that is the last level bought.
+        if (Level + 1 < MaxLevel && PlayerInfo.Instance().Crystals >= GetLevelCrystals(Level))
         {
             PlayerInfo.Instance().Crystals -= GetLevelCrystals(Level);
             Level++;

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using LitJson;
 
@@ -518,14 +519,14 @@ public class PlayerInfo : ISaveData
         jd["crystalsEndlessModel"] = crystalsEndlessModel;
 
 
-        // DateTime.ToString and DateTime.Parse both use the current culture, so reading this back
-        // relies on the same culture at write and at read.
-        jd["DailyCrystalGetTime"] = DailyCrystalGetTime.ToString();
+        // Dates are written and parsed in the invariant culture, so a change of device language
+        // keeps them readable.
+        jd["DailyCrystalGetTime"] = DailyCrystalGetTime.ToString(CultureInfo.InvariantCulture);
         jd["IsWinGame"] = IsWinGame.ToString();
 
         jd["LoginTimes"] = LoginTimes.ToString();
         jd["DailyCrystalGetCount"] = DailyCrystalGetCount;
-        jd["LastLoginTime"] = LastLoginTime.ToString();
+        jd["LastLoginTime"] = LastLoginTime.ToString(CultureInfo.InvariantCulture);
 
         jd["IsCompleteCrystalGuide"] = IsCompleteCrystalGuide.ToString();
         jd["IsCompleteCrystalUnlockGuide"] = IsCompleteCrystalUnlockGuide.ToString();
@@ -579,7 +580,7 @@ public class PlayerInfo : ISaveData
         {
             // Assigning through setters saves during loading. The one-way and only-rising setters
             // also mean loaded values cannot lower what is already in memory.
-            DailyCrystalGetTime = DateTime.Parse(jd["DailyCrystalGetTime"].ToString());
+            DailyCrystalGetTime = DateTime.Parse(jd["DailyCrystalGetTime"].ToString(), CultureInfo.InvariantCulture);
         }
 
         if (SaveDataManager.JsonDataContainsKey(jd, "IsWinGame"))
@@ -596,7 +597,7 @@ public class PlayerInfo : ISaveData
         }
         if (SaveDataManager.JsonDataContainsKey(jd, "LastLoginTime"))
         {
-            LastLoginTime = DateTime.Parse(jd["LastLoginTime"].ToString());
+            LastLoginTime = DateTime.Parse(jd["LastLoginTime"].ToString(), CultureInfo.InvariantCulture);
         }
         if (SaveDataManager.JsonDataContainsKey(jd, "IsCompleteCrystalGuide"))
         {

@@ -112,10 +112,10 @@ public class SkillDamage : ASkill
         }
         else if (tempLevel > 1)
         {
-            // Built from the previous price, which already includes the discount. The division is
-            // integer, so the result rounds down to a multiple of 10. With base 50 and no discount
-            // the prices run 50, 60, 70, 90. Recursion depth equals tempLevel.
-            gold = Mathf.CeilToInt((GetTempLevelGolds(tempLevel - 1) + 5 * (tempLevel - 1)) / 10) * 10;
+            // Built from the previous price, which already includes the discount, and rounded up
+            // to a multiple of 10. With base 50 and no discount the prices run 50, 60, 70, 90.
+            // Recursion depth equals tempLevel.
+            gold = Mathf.CeilToInt((GetTempLevelGolds(tempLevel - 1) + 5 * (tempLevel - 1)) / 10f) * 10;
         }
         else
         {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using LitJson;
 using UnityEngine;
 
@@ -102,16 +103,11 @@ internal class SkillManager : MonoBehaviour, ISaveData
     }
 
     /// <summary>
-    /// Only in game is the live state copied into the current mode's strings and saved; otherwise
-    /// this returns without saving. Endless mode also snapshots the temporary levels into
-    /// EndlessSkill.
+    /// Copies the live state into the current mode's strings and saves, in game and on the upgrade
+    /// screen alike. Endless mode in game also snapshots the temporary levels into EndlessSkill.
     /// </summary>
     private void SetModelData()
     {
-        if (!GameData.inGame)
-        {
-            return;
-        }
         // 保存当前技能状态
         switch (GameData.Instance().GameModel)
         {
@@ -126,7 +122,11 @@ internal class SkillManager : MonoBehaviour, ISaveData
                 EndlessDoingString = GetSkillDoingString();
                 EndlessDoneString = GetSkillDoneString();
                 EndlessShowString = GetSkillShowString();
-                SaveEndLessTempLevel();
+                // Outside a game the temporary levels are reset and would overwrite the snapshot.
+                if (GameData.inGame)
+                {
+                    SaveEndLessTempLevel();
+                }
                 break;
         }
         SaveDataManager.Instance.DoSave(ISaveType.UnlockSkill);
@@ -226,9 +226,9 @@ internal class SkillManager : MonoBehaviour, ISaveData
         {
             JsonData jsonData1 = new JsonData();
             jsonData1["Type"] = ((String)item.Key.ToString());
-            // The finish time is written with DateTime.ToString and read back with DateTime.Parse,
-            // both using the current culture.
-            jsonData1["Time"] = ((String)item.Value.ToString());
+            // The finish time is written and read back in the invariant culture, so a change of
+            // device language keeps it readable.
+            jsonData1["Time"] = ((String)item.Value.ToString(CultureInfo.InvariantCulture));
             jsonData.Add(jsonData1);
         }
         return jsonData.ToJson();
@@ -280,7 +280,7 @@ internal class SkillManager : MonoBehaviour, ISaveData
             foreach (JsonData item in jd)
             {
                 Type type = Type.GetType(item["Type"].ToString());
-                DateTime dateTime = DateTime.Parse(item["Time"].ToString());
+                DateTime dateTime = DateTime.Parse(item["Time"].ToString(), CultureInfo.InvariantCulture);
                 NowDateTime.Add(type, dateTime);
             }
         }
@@ -289,7 +289,7 @@ internal class SkillManager : MonoBehaviour, ISaveData
     private void SetSkillDoneString(string DoneString)
     {
         // After Clear, the NowSkillList getter re-adds SkillDamage on its next read, so
-        // SkillDamage is always unlocked.
+        // SkillDamage is always unlocked; a type already listed is not added twice.
         NowSkillList.Clear();
         if (DoneString != string.Empty)
         {
@@ -297,7 +297,10 @@ internal class SkillManager : MonoBehaviour, ISaveData
             foreach (var item in jd)
             {
                 Type type = Type.GetType(item.ToString());
-                NowSkillList.Add(type);
+                if (!NowSkillList.Contains(type))
+                {
+                    NowSkillList.Add(type);
+                }
             }
         }
     }

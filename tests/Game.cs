@@ -13,6 +13,9 @@ public sealed class Game : IDisposable
         Path.DirectorySeparatorChar + "tests" + Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar,
         Path.DirectorySeparatorChar + "src" + Path.DirectorySeparatorChar + "bin" + Path.DirectorySeparatorChar), "Program.dll"));
 
+    /// <summary>The language and region the next starts run in (LC_ALL), or null for this machine's.</summary>
+    public string Culture;
+
     /// <summary>Runs one start with the commands; returns what it printed.</summary>
     public string Run(params string[] commands)
     {
@@ -23,6 +26,10 @@ public sealed class Game : IDisposable
             RedirectStandardOutput = true,
             RedirectStandardError = true,
         };
+        if (Culture != null)
+        {
+            info.Environment["LC_ALL"] = Culture;
+        }
         using var process = Process.Start(info)!;
         var error = process.StandardError.ReadToEndAsync();
         var output = process.StandardOutput.ReadToEndAsync();

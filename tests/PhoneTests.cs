@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.Json;
 
 namespace Program.Tests;
@@ -90,7 +91,7 @@ public class PhoneTests
     {
         using var game = new Game();
         game.Run("frames 10");
-        game.SetSaved("DailyCrystalGetTime", DateTime.Now.AddMinutes(-2).ToString());
+        game.SetSaved("DailyCrystalGetTime", DateTime.Now.AddMinutes(-2).ToString(CultureInfo.InvariantCulture));
         string output = game.Run("wait 2", "click UI_DailyReward/btn_DailyCrystal", "wait 3", "show",
             "click UI_DailyReward/btn_DailyCrystal", "wait 1");
         string shown = output.Substring(output.IndexOf("> show"));
@@ -107,13 +108,13 @@ public class PhoneTests
         using var game = new Game();
         game.Run("frames 10");
         game.SetSaved("DailyCrystalGetCount", "3");
-        game.SetSaved("LastLoginTime", DateTime.Now.ToString());
+        game.SetSaved("LastLoginTime", DateTime.Now.ToString(CultureInfo.InvariantCulture));
         string output = game.Run("wait 1", "show", "click UI_DailyReward/btn_DailyCrystal");
         Assert.DoesNotContain("tex_CrystalCount", output);
         Assert.Contains("UI_DailyReward/btn_DailyCrystal is inactive", output);
         Assert.Equal("3", game.Saved("PlayerInfo", "DailyCrystalGetCount"));
 
-        game.SetSaved("LastLoginTime", DateTime.Now.AddDays(-1).ToString());
+        game.SetSaved("LastLoginTime", DateTime.Now.AddDays(-1).ToString(CultureInfo.InvariantCulture));
         output = game.Run("wait 1", "show");
         Assert.Contains("UI_DailyReward/tex_CrystalCount/Text: \"x50\"", output);
         Assert.Equal("0", game.Saved("PlayerInfo", "DailyCrystalGetCount"));

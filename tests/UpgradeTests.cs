@@ -50,8 +50,32 @@ public class UpgradeTests
             .Concat(LeaveBattle).Append("show").ToArray()));
         Assert.Contains("Gold/Text: \"8.9M\"", shows[1]);
         Assert.Contains("Skill0/CanUpdate/nowValueText: \"11\"", shows[1]);
+        // Gold prices 20, 30, then 40 (each rounded up to tens).
+        Assert.Contains("Skill0/CanUpdate/UpgradeButton/moneyText: \"40\"", shows[1]);
         Assert.Contains("[UI_LevelUp]", shows[2]);
         Assert.Contains("Skill0/CanUpdate/nowValueText: \"6\"", shows[2]);
+    }
+
+    [Fact]
+    public void AnUnlockTimerAndALevelBoughtOnTheUpgradeScreenOutlastARestart()
+    {
+        using var game = SecondStart();
+        game.Run("wait 2", "key P", Upgrade, "click UI_SkillPanel/Tabs/ToggleSpecial", "click UnlockLeft/CanUnlocked/btn_Unlock", "wait 1");
+        var shows = Shows(game.Run("wait 2", "show", "click UI_SkillPanel/Tabs/ToggleSpecial", "show"));
+        Assert.Contains("Skill0/CanUpdate/nowValueText: \"8\"", shows[1]);
+        Assert.Contains("UnlockLeft/Unlocking/text_UnlockName: \"Health\"", shows[2]);
+    }
+
+    [Fact]
+    public void SavesAndTablesReadTheSameAfterTheDevicesLanguageChanges()
+    {
+        using var game = new Game { Culture = "en_US.UTF-8" };
+        game.Run("frames 10");
+        game.Culture = "de_DE.UTF-8";
+        var shows = Shows(game.Run("wait 2", "key T", "wait 1", "click UI_SkillPanel/Tabs/ToggleEconomics", "show"));
+        Assert.Contains("[UI_LevelUp]", shows[1]);
+        Assert.Contains("Skill2/CannotUpdate/nowSkillName: \"Gold Multi\"", shows[1]);
+        Assert.Contains("Skill2/CannotUpdate/nowValueText: \"1,2\"", shows[1]);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using System.Collections.Generic;
 namespace OSGGG
@@ -40,9 +41,9 @@ namespace OSGGG
         public AvatarTable(string config) : base()
         {
 
-            // RemoveEmptyEntries drops blank cells, so a blank column moves every later column one
-            // index to the left instead of reading as empty.
-            string[] SplitConfig = config.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            // Blank cells are kept, so a blank column reads as empty and the later columns stay in
+            // place.
+            string[] SplitConfig = config.Split(new char[] { ',' });
             
             _ID = int.Parse(SplitConfig[0]);
             path = SplitConfig[1];
@@ -64,20 +65,20 @@ namespace OSGGG
             critical = int.Parse(SplitConfig[7]);
             maxHp = int.Parse(SplitConfig[8]);
             restoreHp = int.Parse(SplitConfig[9]);
-            // float.Parse uses the current culture's decimal separator.
-            moveSpeed = float.Parse(SplitConfig[10]);
+            // Decimals are read with a dot whatever the device's culture.
+            moveSpeed = float.Parse(SplitConfig[10], CultureInfo.InvariantCulture);
             avatarClass = (AvatarClass)System.Enum.Parse(typeof(AvatarClass), SplitConfig[11]);
 
             dropGold = int.Parse(SplitConfig[12]);
             dropCrystal = int.Parse(SplitConfig[13]);
 
-            waitFrameMin = float.Parse(SplitConfig[14]);
-            waitFrameMax = float.Parse(SplitConfig[15]);
+            waitFrameMin = float.Parse(SplitConfig[14], CultureInfo.InvariantCulture);
+            waitFrameMax = float.Parse(SplitConfig[15], CultureInfo.InvariantCulture);
 
             equivalentWeight = int.Parse(SplitConfig[16]);
-            x1 = float.Parse(SplitConfig[17]);
-            x2 = float.Parse(SplitConfig[18]);
-            y1 = float.Parse(SplitConfig[19]);
+            x1 = float.Parse(SplitConfig[17], CultureInfo.InvariantCulture);
+            x2 = float.Parse(SplitConfig[18], CultureInfo.InvariantCulture);
+            y1 = float.Parse(SplitConfig[19], CultureInfo.InvariantCulture);
         }
 
         /// <summary>

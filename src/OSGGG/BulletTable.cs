@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace OSGGG
 {
@@ -20,12 +21,12 @@ namespace OSGGG
         /// </summary>
         public int ATKPoint;
         /// <summary>
-        /// Columns are id, prefab path, damage, critical rate and velocity. Blank cells are removed
-        /// before indexing, so none of these columns can be left empty.
+        /// Columns are id, prefab path, damage, critical rate and velocity. Blank cells are kept, so
+        /// each column stays at its own index.
         /// </summary>
         public BulletTable(string config) : base()
         {
-            string[] SplitConfig = config.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] SplitConfig = config.Split(new char[] { ',' });
 
             _ID = int.Parse(SplitConfig[0]);
 
@@ -34,7 +35,7 @@ namespace OSGGG
 
             ATKPoint = int.Parse(SplitConfig[2]);
             CriticalRate = int.Parse(SplitConfig[3]);
-            Velocity = float.Parse(SplitConfig[4]);
+            Velocity = float.Parse(SplitConfig[4], CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 namespace OSGGG
 {
@@ -38,10 +39,10 @@ namespace OSGGG
             bulletId = int.Parse(SplitConfig[1]);
             #endregion
             #region 分解第2段
-            rpm = float.Parse(SplitConfig[2]);
+            rpm = float.Parse(SplitConfig[2], CultureInfo.InvariantCulture);
             #endregion
             #region 分解第3段
-            bulletRange = float.Parse(SplitConfig[3]);
+            bulletRange = float.Parse(SplitConfig[3], CultureInfo.InvariantCulture);
             #endregion
             #region 分解第4段
             // No RemoveEmptyEntries here. An empty column yields one empty piece and Enum.Parse

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 namespace OSGGG
 {
@@ -60,7 +61,7 @@ namespace OSGGG
             // found, so Type can be null.
             type = System.Type.GetType(SplitConfig[3]);
 
-            baseValue = float.Parse(SplitConfig[4]);
+            baseValue = float.Parse(SplitConfig[4], CultureInfo.InvariantCulture);
 
             maxLevel = int.Parse(SplitConfig[5]);
 

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 namespace OSGGG
 {
@@ -33,17 +34,17 @@ namespace OSGGG
             //拆解出id解锁时间，花费钻石数量，内部类型名，解锁时间减少
 
             //根据逗号拆分配置文件内容
-            string[] SplitConfig = config.Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
+            string[] SplitConfig = config.Split(new char[] { ',' });
             
             // Columns are id, unlock time, crystal cost, content type name and time reduction.
-            // Blank cells are removed first, so none can be left empty.
+            // Blank cells are kept, so each column stays at its own index.
             _ID = int.Parse(SplitConfig[0]);
-            UnlockTime = float.Parse(SplitConfig[1]);
+            UnlockTime = float.Parse(SplitConfig[1], CultureInfo.InvariantCulture);
             UnlockCrystals = int.Parse(SplitConfig[2]);
             // Null when the type name cannot be resolved from this assembly or by a qualified
             // name.
             Type = Type.GetType(SplitConfig[3]);
-            AddSpeedTime = float.Parse(SplitConfig[4]);
+            AddSpeedTime = float.Parse(SplitConfig[4], CultureInfo.InvariantCulture);
         }
     }
 }
