@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -139,7 +140,7 @@ public class AndroidSDK : MonoBehaviour
         // setter and getter read and write through Instance and would fail while it is still null.
         _instance = this;
         DontDestroyOnLoad(this);
-        FirstStartTime = System.DateTime.Now.ToString();
+        FirstStartTime = System.DateTime.Now.ToString(CultureInfo.InvariantCulture);
         if (zyTools == null)
         {
             zyTools = GetComponent<ZYTools>();
@@ -173,9 +174,8 @@ public class AndroidSDK : MonoBehaviour
         //切入后台
         if (pause)
         {
-            // Adds the TimeSpan.Minutes component, 0–59, of the time since the last resume, and
-            // then saves the countdown state.
-            RunTime += (DateTime.Now - start).Minutes;
+            // Adds the whole minutes since the last resume, and then saves the countdown state.
+            RunTime += (int)(DateTime.Now - start).TotalMinutes;
             SetTiming(timing);
         }
         else//切入前台
@@ -189,7 +189,7 @@ public class AndroidSDK : MonoBehaviour
 
     private void OnApplicationQuit()
     {
-        RunTime += (DateTime.Now - start).Minutes;
+        RunTime += (int)(DateTime.Now - start).TotalMinutes;
         SetTiming(timing);
     }
 
@@ -372,9 +372,10 @@ public class AndroidSDK : MonoBehaviour
     public void CAll_ShowInterstitialAd(AndroidSDKGameEvent<bool> interstitialAdByCallBack)
     {
         Debug.Log("log_:" + Interstitial_succ);
-        // While the SDK reports an interstitial as shown, further requests return here. The
-        // callback is then neither stored nor invoked.
+        // While the SDK reports an interstitial as shown, further requests return here, and a
+        // waiting caller is answered at once with false.
         if (Interstitial_succ) { 
+            if (interstitialAdByCallBack != null) interstitialAdByCallBack.Invoke(false);
             return;
         }
 
@@ -680,16 +681,16 @@ public class AndroidSDK : MonoBehaviour
             {
                 zyTools.RateWithTip(RateTitleEN, RateTextEN, RateYesButEN, RateNoButEN, RateSuccButEN);
             }
-            // The callback is stored after the prompt is opened. RateSuccess does nothing, and
-            // IsRated stays false, while no callback is stored.
+            // The callback is stored after the prompt is opened. RateSuccess sets IsRated with or
+            // without one.
             if (callback != null)
             {
                 onRateSuccess = callback;
             }
         }
-        catch (Exception)
+        catch (Exception e)
         {
-
+            Debug.LogError(e);
         }
     }
 
@@ -698,10 +699,10 @@ public class AndroidSDK : MonoBehaviour
     /// </summary>
     public void RateSuccess()
     {
-        // IsRated is set only when a caller is waiting for the result.
+        // IsRated is set whether or not a caller is waiting for the result.
+        IsRated = true;
         if(onRateSuccess!=null)
         {
-            IsRated = true;
             onRateSuccess.Invoke(true);//回调成功
             //置空回调（为了让下一次调用时为空）
             onRateSuccess = null;
@@ -722,20 +723,19 @@ public class AndroidSDK : MonoBehaviour
 
         TimeSpan end = new TimeSpan(timeEnd.Ticks);
 
-        // Duration() makes the result independent of argument order. The switch returns one
-        // component of the span, not a total. A span of 1 day 2 h 5 min gives 1, 2 or 5 depending
-        // on the unit.
+        // Duration() makes the result independent of argument order. The switch returns the whole
+        // span in the unit: 1 day 2 h 5 min gives 1 day, 26 hours or 1565 minutes.
         TimeSpan sub = start.Subtract(end).Duration();
         switch(time)
         {
             case _time.days:
-                return sub.Days;
+                return (int)sub.TotalDays;
             case _time.housrs:
-                return sub.Hours;
+                return (int)sub.TotalHours;
             case _time.minutes:
-                return sub.Minutes;
+                return (int)sub.TotalMinutes;
             case _time.seconds:
-                return sub.Seconds;
+                return (int)sub.TotalSeconds;
         }
         // -1 is reached only for an enum value not listed above, and CommentWhether treats it as
         // "cannot tell".
@@ -745,10 +745,9 @@ public class AndroidSDK : MonoBehaviour
     {
         if (!IsRated)
         {
-            // FirstStartTime was stored with DateTime.ToString() in the current culture and is
-            // parsed back the same way. A parse exception goes to Rate's empty catch, and no
-            // prompt is shown.
-            int time = TDOA(Convert.ToDateTime(FirstStartTime), DateTime.Now, _time.minutes);//时间差
+            // FirstStartTime was stored in the invariant culture and is parsed back the same way.
+            // A parse exception goes to Rate's catch, which logs it, and no prompt is shown.
+            int time = TDOA(Convert.ToDateTime(FirstStartTime, CultureInfo.InvariantCulture), DateTime.Now, _time.minutes);//时间差
             int timeInterval, nuberInterval;
             // Unparsable configured values fall back to 30 minutes and 3 prompts.
             timeInterval = int.TryParse(TIME_INTERVAL, out timeInterval) ? timeInterval : 30;//时间间隔默认30分钟
@@ -780,7 +779,7 @@ public class AndroidSDK : MonoBehaviour
         try
         {
             if (zyTools.GetParamOf("BannerIntervalTime") != string.Empty)  // 
-            { bannernexttime = float.Parse(zyTools.GetParamOf("BannerIntervalTime")); }
+            { bannernexttime = float.Parse(zyTools.GetParamOf("BannerIntervalTime"), CultureInfo.InvariantCulture); }
 
             if (zyTools.GetParamOf("InterstitialNumber") != string.Empty)  // 
             { InterstitialNumber = zyTools.GetParamOf("InterstitialNumber"); }
@@ -854,43 +853,43 @@ public class AndroidSDK : MonoBehaviour
             if (zyTools.GetParamOf("ShowVideo_Over") != string.Empty)
                 ShowVideo_Over = int.Parse(zyTools.GetParamOf("ShowVideo_Over"));
 
-            if (zyTools.GetParamOf("CrystalOutputCountRate") != string.Empty)
+            if (zyTools.GetParamOf("CrystalOutputCountAdd") != string.Empty)
                 BelroVexParameter.CrystalOutputCountAdd = int.Parse(zyTools.GetParamOf("CrystalOutputCountAdd"));
 
             if (zyTools.GetParamOf("CrystalOutputSpeedRate") != string.Empty)
-                BelroVexParameter.CrystalOutputSpeedRate = float.Parse(zyTools.GetParamOf("CrystalOutputSpeedRate"));
+                BelroVexParameter.CrystalOutputSpeedRate = float.Parse(zyTools.GetParamOf("CrystalOutputSpeedRate"), CultureInfo.InvariantCulture);
 
             if (zyTools.GetParamOf("AllSkillUnlockTimeRate") != string.Empty)
-                BelroVexParameter.AllSkillUnlockTimeRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockTimeRate"));
+                BelroVexParameter.AllSkillUnlockTimeRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockTimeRate"), CultureInfo.InvariantCulture);
 
             if (zyTools.GetParamOf("AllSkillUnlockCostRate") != string.Empty)
-                BelroVexParameter.AllSkillUnlockCostRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockCostRate"));
+                BelroVexParameter.AllSkillUnlockCostRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockCostRate"), CultureInfo.InvariantCulture);
 
             if (zyTools.GetParamOf("EveryDayCrystalGiftRate") != string.Empty)
-                BelroVexParameter.EveryDayCrystalGiftRate = float.Parse(zyTools.GetParamOf("EveryDayCrystalGiftRate"));
+                BelroVexParameter.EveryDayCrystalGiftRate = float.Parse(zyTools.GetParamOf("EveryDayCrystalGiftRate"), CultureInfo.InvariantCulture);
 
 
             if (zyTools.GetParamOf("UpgradeClickCD") != string.Empty)
-                GameDefine.UpgradeClickCD = float.Parse( zyTools.GetParamOf("UpgradeClickCD"));
+                GameDefine.UpgradeClickCD = float.Parse(zyTools.GetParamOf("UpgradeClickCD"), CultureInfo.InvariantCulture);
 
             if (zyTools.GetParamOf("GameDefaultAddSpeedMultiple") != string.Empty)
-                GameDefine.GameDefaultAddSpeedMultiple = float.Parse( zyTools.GetParamOf("GameDefaultAddSpeedMultiple"));
+                GameDefine.GameDefaultAddSpeedMultiple = float.Parse(zyTools.GetParamOf("GameDefaultAddSpeedMultiple"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("MountainSpeedMultiple") != string.Empty)
                 GameDefine.MountainSpeedMultiple = int.Parse(zyTools.GetParamOf("MountainSpeedMultiple"));
             if (zyTools.GetParamOf("ParaDropTimeMin") != string.Empty)
-                GameDefine.ParaDropTimeMin = float.Parse(zyTools.GetParamOf("ParaDropTimeMin"));
+                GameDefine.ParaDropTimeMin = float.Parse(zyTools.GetParamOf("ParaDropTimeMin"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("ParaDropTimeMax") != string.Empty)
-                GameDefine.ParaDropTimeMax = float.Parse(zyTools.GetParamOf("ParaDropTimeMax"));
+                GameDefine.ParaDropTimeMax = float.Parse(zyTools.GetParamOf("ParaDropTimeMax"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("AngerDuringTime") != string.Empty)
-                GameDefine.AngerDuringTime = float.Parse(zyTools.GetParamOf("AngerDuringTime"));
+                GameDefine.AngerDuringTime = float.Parse(zyTools.GetParamOf("AngerDuringTime"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("AngerCoolDownTime") != string.Empty)
-                GameDefine.AngerCoolDownTime = float.Parse(zyTools.GetParamOf("AngerCoolDownTime"));
+                GameDefine.AngerCoolDownTime = float.Parse(zyTools.GetParamOf("AngerCoolDownTime"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("MountainDuringTime") != string.Empty)
-                GameDefine.MountainDuringTime = float.Parse(zyTools.GetParamOf("MountainDuringTime"));
+                GameDefine.MountainDuringTime = float.Parse(zyTools.GetParamOf("MountainDuringTime"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("MountainAddSpeedDuringTime") != string.Empty)
-                GameDefine.MountainAllDuringTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedDuringTime"));
+                GameDefine.MountainAllDuringTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedDuringTime"), CultureInfo.InvariantCulture);
             if (zyTools.GetParamOf("MountainAddSpeedCoolDownTime") != string.Empty)
-                GameDefine.MountainsingleDutingTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedCoolDownTime"));
+                GameDefine.MountainsingleDutingTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedCoolDownTime"), CultureInfo.InvariantCulture);
 
             if (zyTools.GetParamOf("UnlockMountainAddSpeedWaveIndex") != string.Empty)
                 GameDefine.UnlockMountainAddSpeedWaveIndex = int.Parse(zyTools.GetParamOf("UnlockMountainAddSpeedWaveIndex"));
@@ -1310,7 +1309,7 @@ public class AndroidSDK : MonoBehaviour
         string[] v2 = version.Split('.');
         if (v2.Length != 2)
         {
-            for (int i = 0; i < v1.Length; i++)
+            for (int i = 0; i < v1.Length && i < v2.Length; i++)
             {
                 if (int.Parse(v1[i]) <= int.Parse(v2[i]))
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -194,27 +195,27 @@ public class IOS_SDK : MonoBehaviour
             }
             if (zyTools.GetParamOf("CrystalOutputSpeedRate") != string.Empty)
             {
-                BelroVexParameter.CrystalOutputSpeedRate = float.Parse(zyTools.GetParamOf("CrystalOutputSpeedRate"));
+                BelroVexParameter.CrystalOutputSpeedRate = float.Parse(zyTools.GetParamOf("CrystalOutputSpeedRate"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("AllSkillUnlockTimeRate") != string.Empty)
             {
-                BelroVexParameter.AllSkillUnlockTimeRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockTimeRate"));
+                BelroVexParameter.AllSkillUnlockTimeRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockTimeRate"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("AllSkillUnlockCostRate") != string.Empty)
             {
-                BelroVexParameter.AllSkillUnlockCostRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockCostRate"));
+                BelroVexParameter.AllSkillUnlockCostRate = float.Parse(zyTools.GetParamOf("AllSkillUnlockCostRate"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("EveryDayCrystalGiftRate") != string.Empty)
             {
-                BelroVexParameter.EveryDayCrystalGiftRate = float.Parse(zyTools.GetParamOf("EveryDayCrystalGiftRate"));
+                BelroVexParameter.EveryDayCrystalGiftRate = float.Parse(zyTools.GetParamOf("EveryDayCrystalGiftRate"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("UpgradeClickCD") != string.Empty)
             {
-                GameDefine.UpgradeClickCD = float.Parse(zyTools.GetParamOf("UpgradeClickCD"));
+                GameDefine.UpgradeClickCD = float.Parse(zyTools.GetParamOf("UpgradeClickCD"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("GameDefaultAddSpeedMultiple") != string.Empty)
             {
-                GameDefine.GameDefaultAddSpeedMultiple = float.Parse(zyTools.GetParamOf("GameDefaultAddSpeedMultiple"));
+                GameDefine.GameDefaultAddSpeedMultiple = float.Parse(zyTools.GetParamOf("GameDefaultAddSpeedMultiple"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("MountainSpeedMultiple") != string.Empty)
             {
@@ -222,34 +223,34 @@ public class IOS_SDK : MonoBehaviour
             }
             if (zyTools.GetParamOf("ParaDropTimeMin") != string.Empty)
             {
-                GameDefine.ParaDropTimeMin = float.Parse(zyTools.GetParamOf("ParaDropTimeMin"));
+                GameDefine.ParaDropTimeMin = float.Parse(zyTools.GetParamOf("ParaDropTimeMin"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("ParaDropTimeMax") != string.Empty)
             {
-                GameDefine.ParaDropTimeMax = float.Parse(zyTools.GetParamOf("ParaDropTimeMax"));
+                GameDefine.ParaDropTimeMax = float.Parse(zyTools.GetParamOf("ParaDropTimeMax"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("AngerDuringTime") != string.Empty)
             {
-                GameDefine.AngerDuringTime = float.Parse(zyTools.GetParamOf("AngerDuringTime"));
+                GameDefine.AngerDuringTime = float.Parse(zyTools.GetParamOf("AngerDuringTime"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("AngerCoolDownTime") != string.Empty)
             {
-                GameDefine.AngerCoolDownTime = float.Parse(zyTools.GetParamOf("AngerCoolDownTime"));
+                GameDefine.AngerCoolDownTime = float.Parse(zyTools.GetParamOf("AngerCoolDownTime"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("MountainDuringTime") != string.Empty)
             {
-                GameDefine.MountainDuringTime = float.Parse(zyTools.GetParamOf("MountainDuringTime"));
+                GameDefine.MountainDuringTime = float.Parse(zyTools.GetParamOf("MountainDuringTime"), CultureInfo.InvariantCulture);
             }
             // Remote key names differ from the fields they fill. "MountainAddSpeedDuringTime" sets
             // MountainAllDuringTime and "MountainAddSpeedCoolDownTime" sets
             // MountainsingleDutingTime, so the server must send the key names.
             if (zyTools.GetParamOf("MountainAddSpeedDuringTime") != string.Empty)
             {
-                GameDefine.MountainAllDuringTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedDuringTime"));
+                GameDefine.MountainAllDuringTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedDuringTime"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("MountainAddSpeedCoolDownTime") != string.Empty)
             {
-                GameDefine.MountainsingleDutingTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedCoolDownTime"));
+                GameDefine.MountainsingleDutingTime = float.Parse(zyTools.GetParamOf("MountainAddSpeedCoolDownTime"), CultureInfo.InvariantCulture);
             }
             if (zyTools.GetParamOf("UnlockMountainAddSpeedWaveIndex") != string.Empty)
             {
