@@ -77,12 +77,12 @@ public static class PublicTools
         if (point is int)
         {
             int temp_int = Mathf.Abs((int)point);
-            float temp_valueB = (temp_int / 100000000f);
-            float temp_valueM = (temp_int % 100000000) / 1000000f;
+            float temp_valueB = (temp_int / 1000000000f);
+            float temp_valueM = (temp_int % 1000000000) / 1000000f;
             float temp_valueK = (temp_int % 1000000) / 1000f;
             if (Mathf.FloorToInt(temp_valueB) >= 1)
             {
-                temp_str = Mathf.FloorToInt(temp_int * 10f / 100000000) / 10f + "B";
+                temp_str = Mathf.FloorToInt(temp_int * 10f / 1000000000) / 10f + "B";
             }
             else if (Mathf.FloorToInt(temp_valueM) >= 1)
             {

@@ -20,9 +20,10 @@ public class ReTweenPosition : TweenPosition {
 
     protected override void OnUpdate(float factor, bool isFinished)
     {
+        // The base step runs on the last frame too, so the tween ends on its end position.
+        base.OnUpdate(factor, isFinished);
         if (!isFinished)
         {
-            base.OnUpdate(factor, isFinished);
             countTime += Time.deltaTime;
             Vector3 temp;
             temp = new Vector3();

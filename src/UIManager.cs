@@ -77,14 +77,14 @@ internal class UIManager : MonoBehaviour
             if (uIBase != null)
             {
                 loadedUI.Add(name, uIBase);
+                // Scaling happens only when a screen is first registered, so sizes are never
+                // scaled twice.
+                OnLayoutGroupFit(uIBase);
             }
             else
             {
                 Debug.Log("name" + name);
             }
-            // Scaling happens only when a screen is first registered, so sizes are never scaled
-            // twice.
-            OnLayoutGroupFit(uIBase);
         }
         else
         {

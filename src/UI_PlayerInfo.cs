@@ -132,7 +132,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
     // Token: 0x060018D6 RID: 6358 RVA: 0x000128F9 File Offset: 0x00010AF9
     private void AddBlood(int count)
     {
-        this.TweenScaleATrs(this.imageCrystal.transform);
+        this.TweenScaleATrs(this.imageHp.transform);
     }
 
     // Token: 0x060018D7 RID: 6359 RVA: 0x00100950 File Offset: 0x000FEB50

@@ -43,6 +43,18 @@ public class UpgradeTests
     }
 
     [Fact]
+    public void CrystalCountsShowInMillionsUpToABillion()
+    {
+        using var game = SecondStart();
+        game.SetSaved("crystalsNormalModel", "150000000");
+        string millions = game.Run("wait 2", "show");
+        game.SetSaved("crystalsNormalModel", "1500000000");
+        string billions = game.Run("wait 2", "show");
+        Assert.Contains("Crystal/crystalsText: \"150M\"", millions);
+        Assert.Contains("Crystal/crystalsText: \"1.5B\"", billions);
+    }
+
+    [Fact]
     public void GoldBuysATemporaryLevelInBattleThatLeavingDrops()
     {
         using var game = new Game();

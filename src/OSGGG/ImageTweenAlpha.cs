@@ -104,9 +104,9 @@ namespace OSGGG
 		/// <param name="delay">Time to wait before action</param>
 		/// <returns>The tweener that has been created</returns>
 
-		static public TweenAlpha Begin (GameObject go, float duration, float alpha, float delay = 0f)
+		static public ImageTweenAlpha Begin (GameObject go, float duration, float alpha, float delay = 0f)
 		{
-			TweenAlpha comp = Begin<TweenAlpha>(go, duration, delay);
+			ImageTweenAlpha comp = Begin<ImageTweenAlpha>(go, duration, delay);
 			comp.from = comp.value;
 			comp.to = alpha;
 

@@ -139,14 +139,14 @@ namespace OSGGG
                 if (Forward) time = During;
                 else time = 0;
 
-                if (ActionSpeedOver != null) {
-                    ActionSpeedOver();
-                    // Clearing after the call makes completion one-shot, so the callback must be
-                    // set again before each run.
-                    ActionSpeedOver = null;
-                };
-                
                 isPlay = false;
+                if (ActionSpeedOver != null) {
+                    // Clearing before the call makes completion one-shot, so the callback must be
+                    // set again before each run, and it may do so itself.
+                    Action action = ActionSpeedOver;
+                    ActionSpeedOver = null;
+                    action();
+                };
             }
         }
 
@@ -214,14 +214,15 @@ namespace OSGGG
                     {
                         
                         // The progress callbacks above run first, so listeners see the final value
-                        // before completion fires.
+                        // before completion fires. The timer stops and the callback is cleared
+                        // before it runs, so the callback may restart it with a new one.
+                        isPlay = false;
                         if (ActionSpeedOver != null)
                         {
-                            ActionSpeedOver();
+                            Action action = ActionSpeedOver;
                             ActionSpeedOver = null;
+                            action();
                         }
-
-                        isPlay = false;
                        
                     }
                 }
@@ -247,13 +248,13 @@ namespace OSGGG
                     //如果超出时间
                     if (time <= 0)
                     {
+                        isPlay = false;
                         if (ActionSpeedOver != null)
                         {
-                            ActionSpeedOver();
+                            Action action = ActionSpeedOver;
                             ActionSpeedOver = null;
+                            action();
                         }
-
-                        isPlay = false;
                     }
                 }
             }
