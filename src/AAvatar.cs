@@ -177,9 +177,9 @@ abstract class AAvatar : AMonoEntity, IContainer,IActionTarget,IBuff,ISetupByTab
             // is compared, so while it is still -1 any non-negative value counts as a raise.
             if (value > myselfMaxHp)
             {
-                int num = myselfMaxHp;
+                int oldMaxHp = myselfMaxHp;
                 myselfMaxHp = value;
-                HP += myselfMaxHp - num;
+                HP += myselfMaxHp - oldMaxHp;
             }
             if (myselfHp > myselfMaxHp)
             {

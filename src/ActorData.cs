@@ -243,16 +243,16 @@ public class PlayerActorData:ActorData
                 AMonoEntity aMono = BulletManager.Instance().Templates[item.Value.NeedBulletId];
                 if (aMono is Bullet)
                 {
-                    FirearmTable bulletTable = (FirearmTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Firearm, item.Value.FirearmId);
+                    FirearmTable firearmTable = (FirearmTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Firearm, item.Value.FirearmId);
                     if (SkillManager.Instance().NowSkillList.Contains(typeof(SkillFiringRadiu)))
                     {
                         SkillFiringRadiu skillFiringRadiu = SkillManager.Instance().GetSkill<SkillFiringRadiu>();
-                        bulletAttackRadius = bulletTable.BulletRange + skillFiringRadiu.GetValue(skillFiringRadiu.Level + skillFiringRadiu.TempLevel);
+                        bulletAttackRadius = firearmTable.BulletRange + skillFiringRadiu.GetValue(skillFiringRadiu.Level + skillFiringRadiu.TempLevel);
                         return bulletAttackRadius; 
                     }
                     else
                     {
-                        return bulletTable.BulletRange;
+                        return firearmTable.BulletRange;
                     }
 
                 }

@@ -86,10 +86,10 @@ public class ActorObjManager
     {
         // Iterates over a copy, so actors can be recycled or created during their own Update
         // without breaking the loop.
-        var objs = new List<AObjectEntity>(ActorObjectManager.GetInUseList());
-        foreach (var obj in objs)
+        var entities = new List<AObjectEntity>(ActorObjectManager.GetInUseList());
+        foreach (var entity in entities)
         {
-            ((ActorObject)obj).Update(deltatime);
+            ((ActorObject)entity).Update(deltatime);
         }
     }
 

@@ -29,9 +29,9 @@ internal class AudioSourceEntity : AMonoEntity
     {
     }
 
-    internal void Play(Vector3 vector3)
+    internal void Play(Vector3 position)
     {
-        transform.position = vector3;
+        transform.position = position;
         Source.Play();
         play = true;
     }
@@ -53,9 +53,9 @@ internal class AudioSourceEntity : AMonoEntity
         }
     }
 
-    internal void Play(Vector3 vector3, float delay)
+    internal void Play(Vector3 position, float delay)
     {
-        transform.position = vector3;
+        transform.position = position;
         Source.PlayDelayed(delay);
         play = true;
     }

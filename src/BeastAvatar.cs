@@ -40,33 +40,33 @@ internal abstract class BeastAvatar : AAvatar
         {
             return info;
         }
-        int num = 0;
+        int damage = 0;
         bool isCrt = false;
-        bool flag = false;
+        bool frozen = false;
         if (info is BulletDamageInfo)
         {
             // Chances are percentages: 25 freezes when Random.value <= 0.25, so 0 never freezes
             // and 100 always does.
             int frozenChance = ((BulletDamageInfo)info).GetFrozenChance();
-            flag = (frozenChance > 0 && UnityEngine.Random.value <= 0.01f * frozenChance);
-            if (flag)
+            frozen = (frozenChance > 0 && UnityEngine.Random.value <= 0.01f * frozenChance);
+            if (frozen)
             {
                 Buff attachment = new Buff(BuffType.frozen, 3f);
                 this.AddBuff("Frozen", attachment);
             }
-            num = ((BulletDamageInfo)info).ATk;
+            damage = ((BulletDamageInfo)info).ATk;
             int criticalChance = ((BulletDamageInfo)info).GetCriticalChance();
             isCrt = (criticalChance > 0 && UnityEngine.Random.value <= 0.01f * criticalChance);
             // A critical hit doubles the damage: 40 becomes 80.
-            num = ((!isCrt) ? num : (2 * num));
+            damage = ((!isCrt) ? damage : (2 * damage));
             int drainLifePoint = ((BulletDamageInfo)info).GetDrainLifePoint();
             // Drain is a percentage of the final damage: 80 damage at 10 returns RoundToInt(8.0) =
             // 8 HP to the shooter.
-            int val = Mathf.RoundToInt(num * drainLifePoint * 0.01f);
-            if (val > 0)
+            int healPoint = Mathf.RoundToInt(damage * drainLifePoint * 0.01f);
+            if (healPoint > 0)
             {
-                HealInfo info2 = new HealInfo(this, val);
-                info.User.DealHeal(info2);
+                HealInfo healInfo = new HealInfo(this, healPoint);
+                info.User.DealHeal(healInfo);
             }
             EffectGameObjectOnce effectGameObjectOnce = (EffectGameObjectOnce)EffectManager.Instance().Creat(EffectType.GunHit, this.transform.Find("HitPoint").position, Vector3.zero);
             effectGameObjectOnce.transform.eulerAngles = this.transform.eulerAngles;
@@ -75,24 +75,24 @@ internal abstract class BeastAvatar : AAvatar
         if(info is HelicopterDamage)
         {
             // Half of MaxHp, rounded down: at MaxHp 101 each hit deals 50, so the third hit kills.
-            num = Mathf.RoundToInt(Mathf.FloorToInt(MaxHp / 2f));
+            damage = Mathf.RoundToInt(Mathf.FloorToInt(MaxHp / 2f));
             EffectGameObjectOnce effectGameObjectOnce = (EffectGameObjectOnce)EffectManager.Instance().Creat(EffectType.FlyGunHit, this.transform.Find("HitPoint").position, Vector3.zero);
             effectGameObjectOnce.transform.eulerAngles = this.transform.eulerAngles;
             effectGameObjectOnce.Play();
-            Debug.Log("被直升机打了" + num);
+            Debug.Log("被直升机打了" + damage);
         }
         if (info is MineDamageInfo)
         {
             // Mine damage ignores crits and drain and replaces any earlier value.
-            num = ((MineDamageInfo)info).MineATK;
+            damage = ((MineDamageInfo)info).MineATK;
         }
-        // Any other info type leaves num at 0, so HP is unchanged and no number is shown.
-        DamageDetails t = new DamageDetails(num, isCrt);
-        if (this.GetPlayerInfoDisplay() != null && num > 0)
+        // Any other info type leaves damage at 0, so HP is unchanged and no number is shown.
+        DamageDetails details = new DamageDetails(damage, isCrt);
+        if (this.GetPlayerInfoDisplay() != null && damage > 0)
         {
-            this.GetPlayerInfoDisplay().ShowDamage(t, this);
+            this.GetPlayerInfoDisplay().ShowDamage(details, this);
         }
-        this.HP -= t.Damage;
+        this.HP -= details.Damage;
         // OnWereKilled runs only on the hit that takes HP to dead, because dead enemies return
         // early above.
         if (this.Dead)
@@ -130,17 +130,17 @@ internal abstract class BeastAvatar : AAvatar
                     // radius 8 against 2 gives 2.
                     effectGameObjectOnce.Play(Mathf.Pow(explosiveRadius / (float)skill.GetValue(1), 0.5f));
                     // A zero-distance sphere cast returns every collider inside the radius.
-                    RaycastHit[] array = Physics.SphereCastAll(this.transform.position, explosiveRadius, Vector3.forward, 0f);
+                    RaycastHit[] hits = Physics.SphereCastAll(this.transform.position, explosiveRadius, Vector3.forward, 0f);
                     List<AAvatar> avatars = new List<AAvatar>();
-                    foreach (RaycastHit raycastHit in array)
+                    foreach (RaycastHit raycastHit in hits)
                     {
-                        AAvatar componentInParent = raycastHit.transform.GetComponentInParent<BeastAvatar>();
+                        AAvatar beast = raycastHit.transform.GetComponentInParent<BeastAvatar>();
                         // The struck enemy is skipped here and takes the bullet's damage once
                         // below; an enemy with several colliders is hit once.
-                        if (componentInParent && componentInParent != this && !avatars.Contains(componentInParent))
+                        if (beast && beast != this && !avatars.Contains(beast))
                         {
-                            avatars.Add(componentInParent);
-                            componentInParent.DealDamage((DamageInfo)info);
+                            avatars.Add(beast);
+                            beast.DealDamage((DamageInfo)info);
                         }
                     }
                     // The counter counts shots since the last explosion: reset on an explosion,
@@ -177,20 +177,20 @@ internal abstract class BeastAvatar : AAvatar
     {
         AvatarTable avatarTable = (AvatarTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Avatar, this.GetAvatarID());
         // Gold is scaled by the multiplier and rounded: 10 × 1.5 gives 15; 0 pays nothing.
-        int num = Mathf.RoundToInt((float)avatarTable.DropGold * PlayerActorData.Instance().GoldMultiple);
+        int gold = Mathf.RoundToInt((float)avatarTable.DropGold * PlayerActorData.Instance().GoldMultiple);
         if (this.avatarClass == AvatarClass.Boss)
         {
             // Bosses add a flat crystal bonus on top of the table value, without the gold
             // multiplier.
-            int num2 = avatarTable.DropCrystal + PlayerActorData.Instance().BossCrystals;
-            if (num2 > 0)
+            int crystals = avatarTable.DropCrystal + PlayerActorData.Instance().BossCrystals;
+            if (crystals > 0)
             {
-                PlayerInfo.Instance().AddCrystal(num2, this.transform.position);
+                PlayerInfo.Instance().AddCrystal(crystals, this.transform.position);
             }
         }
-        if (num > 0)
+        if (gold > 0)
         {
-            PlayerInfo.Instance().AddCoin(num, base.transform.position, true);
+            PlayerInfo.Instance().AddCoin(gold, base.transform.position, true);
         }
     }
 
@@ -240,14 +240,14 @@ internal abstract class BeastAvatar : AAvatar
         {
             return;
         }
-        Vector3 vector = target.transform.position - base.transform.position;
-        Vector3 a = vector;
-        a.Normalize();
+        Vector3 offset = target.transform.position - base.transform.position;
+        Vector3 direction = offset;
+        direction.Normalize();
         // Skips the turn at zero distance, where LookRotation has no direction.
-        if (vector.sqrMagnitude > 0f)
+        if (offset.sqrMagnitude > 0f)
         {
-            Quaternion b = Quaternion.LookRotation(vector, Vector3.up);
-            base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, b, 15.0f * Deltaime);
+            Quaternion lookRotation = Quaternion.LookRotation(offset, Vector3.up);
+            base.transform.rotation = Quaternion.RotateTowards(base.transform.rotation, lookRotation, 15.0f * Deltaime);
         }
         if (!this.GetCharacter().isGrounded)
         {
@@ -255,7 +255,7 @@ internal abstract class BeastAvatar : AAvatar
         }
         // Speed scales with facing: 45° off gives half speed; 90° or more gives none, so the enemy
         // turns in place first.
-        this.GetCharacter().SimpleMove(GameData.GameTimeScale * this.GetAttributes().moveSpeed * Mathf.Clamp01(1f - Vector3.Angle(base.transform.forward, a) / 90f) * a);
+        this.GetCharacter().SimpleMove(GameData.GameTimeScale * this.GetAttributes().moveSpeed * Mathf.Clamp01(1f - Vector3.Angle(base.transform.forward, direction) / 90f) * direction);
     }
     public override void OnDestroyed()
     {

@@ -101,11 +101,11 @@ public class BoxPhone : MonoBehaviour
     /// A name with no matching state leaves the current animation running, because Stop is only
     /// called on a match.
     /// </summary>
-    private void Play(string str)
+    private void Play(string stateName)
     {
         foreach (AnimationState state in Animation)
         {
-            if (state.name.Equals(str))
+            if (state.name.Equals(stateName))
             {
                 Animation.Stop();
 

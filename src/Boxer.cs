@@ -24,9 +24,9 @@ internal class Boxer : BeastAvatar
             // Direction to the player with y dropped below, so each child faces the player on the
             // horizontal plane.
             Vector3 dir = GameData.Instance().Player.GetContainer().transform.position - transform.position;
-            ActorObject obj = ActorObjManager.Instance().CreatEnemy(1109, ChildBornPoint[i].transform.position, new Vector3(dir.x, 0, dir.z));
+            ActorObject child = ActorObjManager.Instance().CreatEnemy(1109, ChildBornPoint[i].transform.position, new Vector3(dir.x, 0, dir.z));
             // Registers each child with the beast info UI so it gets its own display.
-            UI_BeastInfo.Current.AddBeastInfo(obj.GetContainer());
+            UI_BeastInfo.Current.AddBeastInfo(child.GetContainer());
         }
         this.PlayAnimation(AAvatar.AvatarAnimationState.Dead);
     }
@@ -34,26 +34,26 @@ internal class Boxer : BeastAvatar
     {
         UnityEngine.Debug.Log(animationState + "-----" + this.GetInstanceID());
         base.Animation.Stop();
-        string str = string.Empty;
+        string clipName = string.Empty;
         switch (animationState)
         {
             case AAvatar.AvatarAnimationState.None:
                 return;
             case AAvatar.AvatarAnimationState.Move:
-                str = "Enemy_RunBox01";
+                clipName = "Enemy_RunBox01";
                 break;
             case AAvatar.AvatarAnimationState.Attack:
-                str = "Enemy_AttackBox01";
+                clipName = "Enemy_AttackBox01";
                 break;
             case AAvatar.AvatarAnimationState.Dead:
-                str = "Enemy_DeadBox01";
+                clipName = "Enemy_DeadBox01";
                 break;
         }
-        foreach (AnimationState animationState1 in base.Animation)
+        foreach (AnimationState state in base.Animation)
         {
-            if (animationState1.name != str)
+            if (state.name != clipName)
                 continue;
-            base.Animation.clip = animationState1.clip;
+            base.Animation.clip = state.clip;
             base.Animation.Play();
         }
     }

@@ -20,26 +20,26 @@ internal class Bugs : BeastAvatar
     {
         // Stopping first means a None request leaves the bug motionless.
         base.Animation.Stop();
-        string str = string.Empty;
+        string clipName = string.Empty;
         switch (animationState)
         {
             case AAvatar.AvatarAnimationState.None:
                 return;
             case AAvatar.AvatarAnimationState.Move:
-                str = "Enemy_RunBug01";
+                clipName = "Enemy_RunBug01";
                 break;
             case AAvatar.AvatarAnimationState.Attack:
-                str = "Enemy_AttackBug01";
+                clipName = "Enemy_AttackBug01";
                 break;
             case AAvatar.AvatarAnimationState.Dead:
-                str = "Enemy_DeadBug01";
+                clipName = "Enemy_DeadBug01";
                 break;
         }
-        foreach (AnimationState animationState1 in base.Animation)
+        foreach (AnimationState state in base.Animation)
         {
-            if (animationState1.name != str)
+            if (state.name != clipName)
                 continue;
-            base.Animation.clip = animationState1.clip;
+            base.Animation.clip = state.clip;
             base.Animation.Play();
         }
     }

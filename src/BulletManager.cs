@@ -22,18 +22,18 @@ public class BulletManager
             if (templates == null)
             {
                 templates = new Dictionary<int, AMonoEntity>();
-                int[] id = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.Bullet);
-                foreach (var item in id)
+                int[] ids = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.Bullet);
+                foreach (var item in ids)
                 {
 
-                    BulletTable a = (BulletTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Bullet, item);
-                    string str = a.Path();
-                    AMonoEntity o = Resources.Load<AMonoEntity>(str);
-                    MonoEntityManager b = new MonoEntityManager(o);
+                    BulletTable bulletTable = (BulletTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Bullet, item);
+                    string path = bulletTable.Path();
+                    AMonoEntity template = Resources.Load<AMonoEntity>(path);
+                    MonoEntityManager pool = new MonoEntityManager(template);
                     // Inside this block templates is already non-null, so Templates returns the
                     // same dictionary without reloading.
-                    Templates.Add(item, o);
-                    GetManager().Add(item, b);
+                    Templates.Add(item, template);
+                    GetManager().Add(item, pool);
 
                 }
 

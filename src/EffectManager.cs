@@ -44,19 +44,19 @@ public class EffectManager : MonoBehaviour
                 {
                     if (item is EffectGameObjectAllTime)
                     {
-                        EffectGameObjectAllTime item1 = (EffectGameObjectAllTime)item;
-                        MonoEntityManager manager1 = new MonoEntityManager(item1);
+                        EffectGameObjectAllTime effect = (EffectGameObjectAllTime)item;
+                        MonoEntityManager pool = new MonoEntityManager(effect);
                         // Putting the pool's TrashCan under this object keeps it in the same
                         // persistent hierarchy.
-                        manager1.TrashCan.parent = transform;
-                        manager.Add(item1.EffectType, manager1);
+                        pool.TrashCan.parent = transform;
+                        manager.Add(effect.EffectType, pool);
                     }
                     else
                     {
-                        EffectGameObjectOnce item1 = (EffectGameObjectOnce)item;
-                        MonoEntityManager manager1 = new MonoEntityManager(item1);
-                        manager1.TrashCan.parent = transform;
-                        manager.Add(item1.EffectType, manager1);
+                        EffectGameObjectOnce effect = (EffectGameObjectOnce)item;
+                        MonoEntityManager pool = new MonoEntityManager(effect);
+                        pool.TrashCan.parent = transform;
+                        manager.Add(effect.EffectType, pool);
                     }
                 }
             }
@@ -80,15 +80,15 @@ public class EffectManager : MonoBehaviour
             // Works on a copy, so the loop does not rely on the in-use list staying the same while
             // effects are cleared.
             List<AMonoEntity> IUEntities = new List<AMonoEntity>(item.GetInUseList());
-            foreach (var item1 in IUEntities)
+            foreach (var entity in IUEntities)
             {
-                if (item1 is EffectGameObjectOnce)
+                if (entity is EffectGameObjectOnce)
                 {
-                    ((EffectGameObjectOnce)item1).Clear();
+                    ((EffectGameObjectOnce)entity).Clear();
                 }
-                if (item1 is EffectGameObjectAllTime)
+                if (entity is EffectGameObjectAllTime)
                 {
-                    ((EffectGameObjectAllTime)item1).Clear();
+                    ((EffectGameObjectAllTime)entity).Clear();
                 }
             }
         }

@@ -33,21 +33,21 @@ internal class FactionManager
             return aFactions[factionId];
         }
 
-        FactionTable t = (FactionTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Faction,factionId);
-        Faction faction = new Faction(factionId, t.GetName());
+        FactionTable factionTable = (FactionTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Faction,factionId);
+        Faction faction = new Faction(factionId, factionTable.GetName());
 
         // Cached before friends and foes are resolved. Factions that list each other then hit this
         // cache instead of recursing forever.
         aFactions.Add(factionId, faction);
 
-        int[] ids = t.GetFirendlyFactionIds();
-        foreach (var item in ids)
+        int[] friendlyIds = factionTable.GetFirendlyFactionIds();
+        foreach (var item in friendlyIds)
         {
             faction.AddFriendlyFaction(GetFaction(item));
         }
 
-        int[] ids2 = t.GetOpposingFactionIds();
-        foreach (var item in ids2)
+        int[] opposingIds = factionTable.GetOpposingFactionIds();
+        foreach (var item in opposingIds)
         {
             faction.AddOpposingFaction(GetFaction(item));
         }

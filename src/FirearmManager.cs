@@ -33,10 +33,10 @@ internal class FirearmManager
     public void Update(float deltatime)
     {
         // Copies the in-use list so firearms can be recycled during their own Update.
-        var objs = new List<AObjectEntity>(ObjectEntityManager.GetInUseList());
-        foreach (var obj in objs)
+        var entities = new List<AObjectEntity>(ObjectEntityManager.GetInUseList());
+        foreach (var entity in entities)
         {
-            ((Firearm)obj).Update(deltatime);
+            ((Firearm)entity).Update(deltatime);
         }
     }
 }

@@ -53,10 +53,10 @@ public class Launcher : MonoBehaviour
 
         if (!isSuccess)
         {
-            GameObject obj = Instantiate(efx, muzzle);  //展示效果
-            obj.transform.localPosition = Vector3.zero;
-            obj.transform.localEulerAngles = Vector3.zero;
-            ParticleSystem[] mEffect = obj.GetComponentsInChildren<ParticleSystem>();
+            GameObject effect = Instantiate(efx, muzzle);  //展示效果
+            effect.transform.localPosition = Vector3.zero;
+            effect.transform.localEulerAngles = Vector3.zero;
+            ParticleSystem[] mEffect = effect.GetComponentsInChildren<ParticleSystem>();
             foreach (ParticleSystem pa in mEffect)
             {
                 pa.Play();

@@ -225,21 +225,21 @@ public class LevelUtil : MonoBehaviour
     /// <returns></returns>
     public int[] GetAllMonsterSigned()
     {
-        int[] x = new int[monsters.Count];
+        int[] ids = new int[monsters.Count];
         for (int i = 0; i < monsters.Count; i++)
         {
-            x[i] = monsters[i].monsterId;
+            ids[i] = monsters[i].monsterId;
         }
-        return x;
+        return ids;
     }
     public int[] GetAllBossSigned()
     {
-        int[] x = new int[bosses.Count];
+        int[] ids = new int[bosses.Count];
         for (int i = 0; i < bosses.Count; i++)
         {
-            x[i] = bosses[i].bossId;
+            ids[i] = bosses[i].bossId;
         }
-        return x;
+        return ids;
     }
 
     /// <summary>
@@ -287,11 +287,11 @@ public class LevelUtil : MonoBehaviour
         int waveMaxCount = 0;
         // The divisor drops by 1 every PeriodicChangeParValue waves and never goes below 1.
         // PeriodicChangeParValue must be nonzero because this is integer division.
-        int count1 = Mathf.Max(1, PeriodicChangeParameter1 - Mathf.CeilToInt(waveIndex / PeriodicChangeParValue));
+        int divisor = Mathf.Max(1, PeriodicChangeParameter1 - Mathf.CeilToInt(waveIndex / PeriodicChangeParValue));
 
         // With the defaults 20/5/3: wave 30 gives divisor 10 and a count of 1+15=16. Wave 60 gives
         // divisor 1 and 301, which is clamped to maxCount 156.
-        waveMaxCount = 1 + Mathf.FloorToInt(PeriodicChangeParameter2 * waveIndex / count1);
+        waveMaxCount = 1 + Mathf.FloorToInt(PeriodicChangeParameter2 * waveIndex / divisor);
         waveMaxCount = Mathf.Max(minCount, waveMaxCount);
         waveMaxCount = Mathf.Min(maxCount, waveMaxCount);
         return waveMaxCount;
@@ -303,10 +303,10 @@ public class LevelUtil : MonoBehaviour
     /// <returns></returns>
     private float GetNowWaveOneKindOfMonsterWeightPoint(Monster monster, int waveIndex)
     {
-        OperationParabola x = new OperationParabola(monster.x1, monster.x2, monster.y1, wavePeriod);
+        OperationParabola parabola = new OperationParabola(monster.x1, monster.x2, monster.y1, wavePeriod);
         // Values outside the curve's roots are negative and are clamped to 0, so that kind adds no
         // weight there.
-        float y = Mathf.Max(0, x.GetY(waveIndex));
+        float y = Mathf.Max(0, parabola.GetY(waveIndex));
         return y;
 
     }
@@ -352,12 +352,12 @@ public class LevelUtil : MonoBehaviour
     private float GetNowWaveEquivalentWeight(int wavIndex)
     {
         // This term is wavIndex mod SawtoothParameter2, scaled by wavIndex. At wave 5: 5 - 6*0.8
-        // is about 0.2, so x1 is about 10, and the budget is ceil(12.5+5+10)=28. Wave 0 gives a
+        // is about 0.2, so sawtooth is about 10, and the budget is ceil(12.5+5+10)=28. Wave 0 gives a
         // budget of 0.
-        float x1 = SawtoothParameter1 * wavIndex * (wavIndex - Mathf.FloorToInt(wavIndex / SawtoothParameter2) * SawtoothParameter2);
-        float x = Mathf.CeilToInt((AllEquivalentWeightFactor * Mathf.Pow(wavIndex, 2) + wavIndex + x1));
-        Debug.Log(x);
-        return x;
+        float sawtooth = SawtoothParameter1 * wavIndex * (wavIndex - Mathf.FloorToInt(wavIndex / SawtoothParameter2) * SawtoothParameter2);
+        float weight = Mathf.CeilToInt((AllEquivalentWeightFactor * Mathf.Pow(wavIndex, 2) + wavIndex + sawtooth));
+        Debug.Log(weight);
+        return weight;
     }
 
     /// <summary>
@@ -467,16 +467,16 @@ public class LevelUtil : MonoBehaviour
                 {
                     int MCount = result[monsterIds[i]];
                     // An id not found in monsters leaves a default Monster with every field zero.
-                    Monster monster1 = new Monster();
+                    Monster monster = new Monster();
                     for (int j = 0; j < monsters.Count; j++)
                     {
                         if (monsters[j].monsterId == monsterIds[i])
                         {
-                            monster1 = monsters[j];
+                            monster = monsters[j];
                         }
                     }
 
-                    int MaxCount = GetSomeKindOfMonsterMaxCount(monsterIds[i], monster1, waveIndex);
+                    int MaxCount = GetSomeKindOfMonsterMaxCount(monsterIds[i], monster, waveIndex);
 
                     if (MCount + 1 <= MaxCount)
                     {
@@ -489,16 +489,16 @@ public class LevelUtil : MonoBehaviour
                 }
                 else
                 {
-                    Monster monster2 = new Monster();
+                    Monster monster = new Monster();
 
                     for (int j = 0; j < monsters.Count; j++)
                     {
                         if (monsters[j].monsterId == monsterIds[i])
                         {
-                            monster2 = monsters[j];
+                            monster = monsters[j];
                         }
                     }
-                    int MaxCount = GetSomeKindOfMonsterMaxCount(monsterIds[i], monster2, waveIndex);
+                    int MaxCount = GetSomeKindOfMonsterMaxCount(monsterIds[i], monster, waveIndex);
                     if (0 + 1 <= MaxCount)
                     {
                         return monsterIds[i];

@@ -100,11 +100,11 @@ internal class Mine : AMissile
 
             if (this.during <= 0)
             {
-                var a = Physics.SphereCastAll(this.transform.position, 5f, Vector3.up, 0f);
+                var hits = Physics.SphereCastAll(this.transform.position, 5f, Vector3.up, 0f);
 
                 List<BeastAvatar> avatars = new List<BeastAvatar>();
 
-                foreach (var item in a)
+                foreach (var item in hits)
                 {
                     var avatar = item.collider.GetComponentInParent<BeastAvatar>();
                     if (avatar)
@@ -112,12 +112,12 @@ internal class Mine : AMissile
                         avatars.Add(avatar);
                     }
                 }
-                AnimationState asc = this.ani["Mine_flicker"];
+                AnimationState flicker = this.ani["Mine_flicker"];
                 this.ani.Play("Mine_flicker");
-                asc.time = 0;
-                asc.enabled = true;
+                flicker.time = 0;
+                flicker.enabled = true;
                 this.ani.Sample();
-                asc.enabled = false;
+                flicker.enabled = false;
                 this.ani.Stop();
                 if (avatars.Count > 0)
                 {
@@ -139,11 +139,11 @@ internal class Mine : AMissile
         SoundManager.Instance.PlaySound(SFXEnum.Explode, transform.position);
         boomShit.Play();
 
-        var a = Physics.SphereCastAll(target.position, 5f, Vector3.up, 0f);
+        var hits = Physics.SphereCastAll(target.position, 5f, Vector3.up, 0f);
 
         List<BeastAvatar> avatars = new List<BeastAvatar>();
 
-        foreach (var item in a)
+        foreach (var item in hits)
         {
             var avatar = item.collider.GetComponentInParent<BeastAvatar>();
             if (avatar != null && !avatar.Dead && !avatars.Contains(avatar))

@@ -152,12 +152,12 @@ public class OreMountain : MonoBehaviour
     public bool IsCoolDown { get => isCoolDown; }
 
     //冷却过程显示
-    private void AddSpeedCDMountainProcess(float obj)
+    private void AddSpeedCDMountainProcess(float progress)
     {
         // Only positive progress is shown.
-        if (obj > 0)
+        if (progress > 0)
         {
-            uI_PlayerInfo.AddSpeedCDMountainProcess(obj);
+            uI_PlayerInfo.AddSpeedCDMountainProcess(progress);
         }
     }
 
@@ -239,13 +239,13 @@ public class OreMountain : MonoBehaviour
     /// </summary>
     internal int GetMountainRemainAddSpeedTimes()
     {
-        var t = 0;
+        var times = 0;
         if (addSpeedTimer != null)
         {
             Debug.LogError(addSpeedTimer.During + "----------" + addSpeedTimer.Time + "-----------" + GameDefine.MountainsingleDutingTime);
-            t = Mathf.CeilToInt(addSpeedTimer.Time / GameDefine.MountainsingleDutingTime);
+            times = Mathf.CeilToInt(addSpeedTimer.Time / GameDefine.MountainsingleDutingTime);
         }
-        Debug.LogError(t);
-        return t;
+        Debug.LogError(times);
+        return times;
     }
 }

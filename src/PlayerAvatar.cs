@@ -45,8 +45,8 @@ class PlayerAvatar : AAvatar
     /// </summary>
     public override float CloseRange(Vector3 point)
     {
-        BoxCollider c = GetComponent<BoxCollider>();
-        Vector3 pos = c.ClosestPoint(point);
+        BoxCollider box = GetComponent<BoxCollider>();
+        Vector3 pos = box.ClosestPoint(point);
         float distance = Vector3.Distance(pos, transform.position);
         return distance;
     }
@@ -57,7 +57,7 @@ class PlayerAvatar : AAvatar
     /// </summary>
     internal List<Transform> GetAnotherTarget(int Count)
     {
-        List<Transform> a = new List<Transform>();
+        List<Transform> targets = new List<Transform>();
         List<AAvatar> targetList = GetTargetList();
 
         for (int i = 1; i < Count + 1; i++)
@@ -69,12 +69,12 @@ class PlayerAvatar : AAvatar
                 // Unity's null check also drops avatars that were destroyed while still listed.
                 if (avatar)
                 {
-                    a.Add(avatar.transform);
+                    targets.Add(avatar.transform);
                 }
             }
         }
 
-        return a;
+        return targets;
     }
 
     /// <summary>
@@ -95,9 +95,9 @@ class PlayerAvatar : AAvatar
             return;
         }
 
-        Firearm firearmTable = GetMainWeapon()[typeof(Bullet)];
+        Firearm firearm = GetMainWeapon()[typeof(Bullet)];
 
-        if (firearmTable.IsCoolingDown)
+        if (firearm.IsCoolingDown)
         {
             return;
         }
@@ -114,9 +114,9 @@ class PlayerAvatar : AAvatar
 
         if (multipleShotChance > 0)
         {
-            bool condition = (Random.value <= 0.01f * multipleShotChance);
+            bool isMultipleShot = (Random.value <= 0.01f * multipleShotChance);
 
-            if (condition)
+            if (isMultipleShot)
             {
                 attackTransform.AddRange(GetAnotherTarget(2));
             }
@@ -126,41 +126,41 @@ class PlayerAvatar : AAvatar
         BulletDamageInfo damageInfo = new BulletDamageInfo(this);
 
         // One damage info object is passed for the whole volley.
-        firearmTable.Launcher(firePoint, attackTransform, damageInfo);
+        firearm.Launcher(firePoint, attackTransform, damageInfo);
 
         SoundManager.Instance.PlaySound(SFXEnum.Shot, this.transform.position);
     }
 
-    public void ThrowMine(PointMine oobj)
+    public void ThrowMine(PointMine point)
     {
         if (!GetMainWeapon().ContainsKey(typeof(Mine)))
         {
             return;
         }
 
-        Firearm firearmTable = GetMainWeapon()[typeof(Mine)];
+        Firearm firearm = GetMainWeapon()[typeof(Mine)];
 
-        if (!oobj)
+        if (!point)
         {
             return;
         }
 
         // 处于冷却时间
-        if (firearmTable.IsCoolingDown)
+        if (firearm.IsCoolingDown)
         {
             return;
         }
 
         // Marked in use only after the weapon and cooldown checks pass, so a skipped throw leaves
         // the point free.
-        oobj.InUse();
+        point.InUse();
 
         //创建伤害信息
         MineDamageInfo damageInfo = new MineDamageInfo(this);
 
-        Debug.DrawLine(this.transform.position, oobj.transform.position, Color.yellow);
+        Debug.DrawLine(this.transform.position, point.transform.position, Color.yellow);
 
-        firearmTable.Launcher(oobj.transform, damageInfo);
+        firearm.Launcher(point.transform, damageInfo);
     }
 
     public void TurnTheLightOnHouse(DayType dayType)
@@ -325,11 +325,11 @@ class PlayerAvatar : AAvatar
         Trigger.Radius = radius;
 
         // 距离提示更新
-        Transform oobj = AttackRange.transform.Find("RangeMark");
+        Transform rangeMark = AttackRange.transform.Find("RangeMark");
 
-        for (int i = 0; i < oobj.childCount; i++)
+        for (int i = 0; i < rangeMark.childCount; i++)
         {
-            Transform mark = oobj.GetChild(i).Find("MarkRange");
+            Transform mark = rangeMark.GetChild(i).Find("MarkRange");
 
             mark.localPosition = Vector3.right * radius;
         }
@@ -349,7 +349,7 @@ class PlayerAvatar : AAvatar
 
         if (!Dead)
         {
-            bool criticalChance = false;
+            bool isCritical = false;
 
             if (info is BoxDamageInfo)
             {
@@ -357,11 +357,11 @@ class PlayerAvatar : AAvatar
 
                 damage = (info as BoxDamageInfo).ATk;
 
-                int c = boxDamageInfo.GetCriticalChance();
+                int criticalChance = boxDamageInfo.GetCriticalChance();
 
-                criticalChance = (c > 0 && Random.value <= 0.01f * c);
+                isCritical = (criticalChance > 0 && Random.value <= 0.01f * criticalChance);
 
-                damage = criticalChance ? 2 * damage : damage;
+                damage = isCritical ? 2 * damage : damage;
             }
 
             if (info is BombDamageInfo)
@@ -371,7 +371,7 @@ class PlayerAvatar : AAvatar
                 damage = (info as BombDamageInfo).ATk;
             }
 
-            Details = new DamageDetails(damage, criticalChance);
+            Details = new DamageDetails(damage, isCritical);
 
             // The damage popup appears only for positive damage.
             if (GetPlayerInfoDisplay() != null && damage > 0)
@@ -501,7 +501,7 @@ class PlayerAvatar : AAvatar
 
         HouseLight.gameObject.SetActive(false);
 
-        var a = GetFirePoint();
+        var firePoints = GetFirePoint();
 
         BeAttackedTime = 0;
 
@@ -509,7 +509,7 @@ class PlayerAvatar : AAvatar
 
         lastRayPlayerTime = 0;
 
-        foreach (var item in a)
+        foreach (var item in firePoints)
         {
             item.SetActive(false);
         }
@@ -602,13 +602,13 @@ class PlayerAvatar : AAvatar
     /// </summary>
     internal override List<AAvatar> GetTargetList()
     {
-        List<BeastAvatar> noActActors = new List<BeastAvatar>(Trigger.GetTargetList());
+        List<BeastAvatar> beasts = new List<BeastAvatar>(Trigger.GetTargetList());
         // 移除死掉的怪
-        foreach (BeastAvatar oobj in noActActors)
+        foreach (BeastAvatar beast in beasts)
         {
-            if (oobj.Dead || oobj.HP <= 0)
+            if (beast.Dead || beast.HP <= 0)
             {
-                Trigger.RemoveTarget(oobj);
+                Trigger.RemoveTarget(beast);
             }
         }
 

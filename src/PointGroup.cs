@@ -50,8 +50,8 @@ internal class PointGroup : ScenePointInfo
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        var script = other.GetComponent<AMonoEntity>();
-        if (!script || script is PlayerAvatar)
+        var entity = other.GetComponent<AMonoEntity>();
+        if (!entity || entity is PlayerAvatar)
             return;
         if (!colliders.Contains(other.gameObject))
         {

@@ -32,8 +32,8 @@ internal class PointManager : MonoBehaviour
         EmptyPoints = new Dictionary<PointType, List<int>>();
         // Includes inactive children, and every point starts free. A repeated id within one
         // PointType throws on Add.
-        var objs = GetComponentsInChildren<ScenePointInfo>(true);
-        foreach (var item in objs)
+        var points = GetComponentsInChildren<ScenePointInfo>(true);
+        foreach (var item in points)
         {
             item.SetManager(this);
             int id = item.id;
@@ -56,7 +56,7 @@ internal class PointManager : MonoBehaviour
     /// <summary>
     /// Returns true while the point is listed as free.
     /// </summary>
-    internal bool IsUse(ScenePointInfo pointGroup)
+    internal bool IsFree(ScenePointInfo pointGroup)
     {
         return EmptyPoints[pointGroup.Type].Contains(pointGroup.id);
     }
@@ -66,7 +66,7 @@ internal class PointManager : MonoBehaviour
     /// </summary>
     internal void UnUse(ScenePointInfo pointGroup)
     {
-        if (!IsUse(pointGroup))
+        if (!IsFree(pointGroup))
         {
             EmptyPoints[pointGroup.Type].Add(pointGroup.id);
         }
@@ -77,7 +77,7 @@ internal class PointManager : MonoBehaviour
     /// </summary>
     internal void InUse(ScenePointInfo pointGroup)
     {
-        if (IsUse(pointGroup))
+        if (IsFree(pointGroup))
         {
             EmptyPoints[pointGroup.Type].Remove(pointGroup.id);
         }

@@ -20,26 +20,26 @@ internal class Shield : BeastAvatar
     {
         // Stop comes first, so None leaves the shield enemy frozen in its last pose.
         base.Animation.Stop();
-        string str = string.Empty;
+        string clipName = string.Empty;
         switch (animationState)
         {
             case AAvatar.AvatarAnimationState.None:
                 return;
             case AAvatar.AvatarAnimationState.Move:
-                str = "Enemy_Run01";
+                clipName = "Enemy_Run01";
                 break;
             case AAvatar.AvatarAnimationState.Attack:
-                str = "Enemy_Attack01";
+                clipName = "Enemy_Attack01";
                 break;
             case AAvatar.AvatarAnimationState.Dead:
-                str = "Enemy_Dead01";
+                clipName = "Enemy_Dead01";
                 break;
         }
-        foreach (AnimationState animationState1 in base.Animation)
+        foreach (AnimationState state in base.Animation)
         {
-            if (animationState1.name != str)
+            if (state.name != clipName)
                 continue;
-            base.Animation.clip = animationState1.clip;
+            base.Animation.clip = state.clip;
             base.Animation.Play();
         }
     }
