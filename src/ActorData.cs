@@ -56,13 +56,13 @@ public class BeastActorData:ActorData
                 {
                     BulletTable bulletTable = (BulletTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Bullet, item.Value.NeedBulletId);
                     attackDamage = Mathf.RoundToInt(bulletTable.ATKPoint +GetAvatar().GetAttributes().ATK);
-                    return (int)attackDamage;
+                    return attackDamage;
                 }
                 else if (aMono is Bomb)
                 {
                     BulletTable bulletTable = (BulletTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Bullet, item.Value.NeedBulletId);
                     attackDamage = Mathf.RoundToInt(bulletTable.ATKPoint +GetAvatar().GetAttributes().ATK);
-                    return (int)attackDamage;
+                    return attackDamage;
                 }
 
             }

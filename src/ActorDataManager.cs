@@ -20,7 +20,6 @@ internal class ActorDataManager
 
     internal BeastActorData CreatBeastData()
     {
-        BeastActorData data = new BeastActorData();
-        return data;
+        return new BeastActorData();
     }
 }

@@ -31,16 +31,12 @@ internal class ActorManager
 
     internal PlayerActor CreatPlayer()
     {
-        PlayerActor item = (PlayerActor)player.Creat();
-
-        return item;
+        return (PlayerActor)player.Creat();
     }
 
     internal BeastActor CreatEnermy()
     {
-        BeastActor item = (BeastActor)enemy.Creat();
-
-        return item;
+        return (BeastActor)enemy.Creat();
     }
 
 

@@ -65,8 +65,7 @@ public class ActorObjManager
     /// </summary>
     internal ActorObject CreatPlayer(Vector3 position, Vector3 rotate)
     {
-        ActorObject actorObject = null;
-        actorObject = (ActorObject)ActorObjectManager.Creat();
+        ActorObject actorObject = (ActorObject)ActorObjectManager.Creat();
 
         PlayerActorData playerActorData = PlayerActorData.Instance();
 

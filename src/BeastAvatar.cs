@@ -21,7 +21,7 @@ internal abstract class BeastAvatar : AAvatar
     /// </summary>
     public override float CloseRange(Vector3 point)
     {
-        return (float)GetComponent<CharacterController>().radius;
+        return GetComponent<CharacterController>().radius;
     }
 
     public Transform InfoUIPosition
@@ -128,7 +128,7 @@ internal abstract class BeastAvatar : AAvatar
                     EffectGameObjectOnce effectGameObjectOnce = (EffectGameObjectOnce)EffectManager.Instance().Creat(EffectType.BulletExplode, this.transform.position, Vector3.zero);
                     // Effect scale is the square root of the radius over the skill's base value:
                     // radius 8 against 2 gives 2.
-                    effectGameObjectOnce.Play(Mathf.Pow(explosiveRadius / (float)skill.GetValue(1), 0.5f));
+                    effectGameObjectOnce.Play(Mathf.Pow(explosiveRadius / skill.GetValue(1), 0.5f));
                     // A zero-distance sphere cast returns every collider inside the radius.
                     RaycastHit[] hits = Physics.SphereCastAll(this.transform.position, explosiveRadius, Vector3.forward, 0f);
                     List<AAvatar> avatars = new List<AAvatar>();
@@ -177,7 +177,7 @@ internal abstract class BeastAvatar : AAvatar
     {
         AvatarTable avatarTable = (AvatarTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Avatar, this.GetAvatarID());
         // Gold is scaled by the multiplier and rounded: 10 × 1.5 gives 15; 0 pays nothing.
-        int gold = Mathf.RoundToInt((float)avatarTable.DropGold * PlayerActorData.Instance().GoldMultiple);
+        int gold = Mathf.RoundToInt(avatarTable.DropGold * PlayerActorData.Instance().GoldMultiple);
         if (this.avatarClass == AvatarClass.Boss)
         {
             // Bosses add a flat crystal bonus on top of the table value, without the gold
@@ -268,8 +268,7 @@ internal abstract class BeastAvatar : AAvatar
     {
         // Enemies have no target list; this always returns an empty list.
         Debug.Log("怪物");
-        List<AAvatar> list = new List<AAvatar>();
-        return list;
+        return new List<AAvatar>();
     }
     internal override void Anger(bool isAnger)
     {

@@ -56,7 +56,6 @@ internal class FactionManager
 
     public List<Faction> GetFactions(AAvatar aAvatar)
     {
-        List<Faction> ret = aAvatar.GetFaction();
-        return ret;
+        return aAvatar.GetFaction();
     }
 }

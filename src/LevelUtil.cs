@@ -120,8 +120,7 @@ public class LevelUtil : MonoBehaviour
         {
             // x is wrapped into [0, wavePeriod), so the curve repeats each period. With period
             // 340, wave 345 is evaluated as 5.
-            float y = a * Mathf.Pow(x - wavePeriod * Mathf.FloorToInt(x / wavePeriod), 2) + b * (x - wavePeriod * Mathf.FloorToInt(x / wavePeriod)) + c;
-            return y;
+            return a * Mathf.Pow(x - wavePeriod * Mathf.FloorToInt(x / wavePeriod), 2) + b * (x - wavePeriod * Mathf.FloorToInt(x / wavePeriod)) + c;
         }
         /// <summary>
         /// 已知y 求x 只取右侧的
@@ -306,8 +305,7 @@ public class LevelUtil : MonoBehaviour
         OperationParabola parabola = new OperationParabola(monster.x1, monster.x2, monster.y1, wavePeriod);
         // Values outside the curve's roots are negative and are clamped to 0, so that kind adds no
         // weight there.
-        float y = Mathf.Max(0, parabola.GetY(waveIndex));
-        return y;
+        return Mathf.Max(0, parabola.GetY(waveIndex));
 
     }
 
@@ -340,8 +338,7 @@ public class LevelUtil : MonoBehaviour
         // This kind's share of the wave cap. For example, cap 16, total weight 40 and kind weight
         // 10 give ceil(4)=4. Ceiling gives any kind with positive weight at least 1 while the
         // total is positive.
-        int kindMa = Mathf.CeilToInt((ma / wp) * mp);
-        return kindMa;
+        return Mathf.CeilToInt((ma / wp) * mp);
     }
 
     /// <summary>

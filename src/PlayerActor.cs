@@ -56,8 +56,7 @@ class PlayerActor : AActor
             if (points.Count >0)
             {
                 int index = UnityEngine.Random.Range(0, points.Count);
-                PointMine point = (PointMine)PointManager.Instance().GetPointGroup(PointType.Mine, points[index]);
-                mine = point;
+                mine = (PointMine)PointManager.Instance().GetPointGroup(PointType.Mine, points[index]);
             }
         }      
         return mine;

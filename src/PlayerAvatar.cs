@@ -47,8 +47,7 @@ class PlayerAvatar : AAvatar
     {
         BoxCollider box = GetComponent<BoxCollider>();
         Vector3 pos = box.ClosestPoint(point);
-        float distance = Vector3.Distance(pos, transform.position);
-        return distance;
+        return Vector3.Distance(pos, transform.position);
     }
 
     /// <summary>
@@ -612,8 +611,7 @@ class PlayerAvatar : AAvatar
             }
         }
 
-        List<AAvatar> avatars = new List<AAvatar>(Trigger.GetTargetList());
-        return avatars;
+        return new List<AAvatar>(Trigger.GetTargetList());
     }
 
     internal override void Anger(bool isAnger)

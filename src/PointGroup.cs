@@ -26,9 +26,7 @@ internal class PointGroup : ScenePointInfo
     [ContextMenu("Setup")]
     internal override void Setup()
     {
-        string name = string.Empty;
-        name = Type.ToString() + "_" + id;
-        gameObject.name = name;
+        gameObject.name = Type.ToString() + "_" + id;
 
         childs = new Transform[transform.childCount];
         for (var i = 0; i < transform.childCount; i++)

@@ -90,15 +90,13 @@ internal class PointManager : MonoBehaviour
 
     internal ScenePointInfo GetPointGroup(PointType pointType, int id)
     {
-        ScenePointInfo pointsInfo = GetPointInfo()[pointType][id];
-        return pointsInfo;
+        return GetPointInfo()[pointType][id];
     }
 
     internal List<int> GetPointGroupIdsFromType(PointType pointType)
     {
         // Returns a copy of the free ids, so callers may change it. A type with no points in the
         // scene throws.
-        List<int> ids = new List<int>(EmptyPoints[pointType]);
-        return ids;
+        return new List<int>(EmptyPoints[pointType]);
     }
 }

@@ -10,9 +10,7 @@ internal class PointMine : ScenePointInfo
 
     internal override void Setup()
     {
-        string name = string.Empty;
-        name = Type.ToString() + "_" + id;
-        gameObject.name = name;
+        gameObject.name = Type.ToString() + "_" + id;
     }
 
     void OnDrawGizmos()
