@@ -35,65 +35,65 @@ class SkillFrozenChance : ASkill
         {
             level = MaxLevel;
         }
-        float a = 0;
+        float value = 0;
         if (level == 1)
         {
-            a = BaseValue;
+            value = BaseValue;
         }
         else if (level > 1)
         {
             // Adds 1 per level with one recursive call per level, e.g. BaseValue 5 at level 4
             // gives 8. Levels of 0 or less give 0.
-            a = GetValue(level - 1) + 1;
+            value = GetValue(level - 1) + 1;
         }
         else
         {
-            a = 0;
+            value = 0;
         }
 
-        return a;
+        return value;
     }
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // The reference is applied twice: levels 2–16 cost 50, 17–32 cost 125 and 33 costs
             // 250. Crystal prices get no discount.
-            t = (int)(Mathf.Pow(ReferenceValue(ReferenceValue(level)), 2)) * 25 + 25;
+            crystal = (int)(Mathf.Pow(ReferenceValue(ReferenceValue(level)), 2)) * 25 + 25;
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Level 2 costs 85 and level 17 costs 475, before the discount.
-            t = (int)(Mathf.Pow(ReferenceValue(ReferenceValue(tempLevel)), 2)) * 55 + 15 * tempLevel;
+            gold = (int)(Mathf.Pow(ReferenceValue(ReferenceValue(tempLevel)), 2)) * 55 + 15 * tempLevel;
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
 
         // UpgradeDisCount is a percentage and the result is rounded up, e.g. 85 at 10 gives 77.
         // This applies to level 1 as well.
-        t = Mathf.CeilToInt(t * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
-        return t;
+        gold = Mathf.CeilToInt(gold * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
+        return gold;
     }
 }

@@ -35,62 +35,62 @@ class SkillGoldDiscounts : ASkill
         {
             level = MaxLevel;
         }
-        float a = 0;
+        float value = 0;
         if (level == 1)
         {
-            a = BaseValue;
+            value = BaseValue;
         }
         else if (level > 1)
         {
             // BaseValue + (level − 1), e.g. BaseValue 2 at level 5 gives 6; levels of 0 or less
             // give 0.
-            a = GetValue(level - 1) + 1;
+            value = GetValue(level - 1) + 1;
         }
         else
         {
-            a = 0;
+            value = 0;
         }
 
-        return a;
+        return value;
     }
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // Levels 2–3 cost 60 crystals, 4–6 cost 95.
-            t = ReferenceValue(level) * 35 + 25;
+            crystal = ReferenceValue(level) * 35 + 25;
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Linear, e.g. 150 gold at level 3; unlike the other skills, UpgradeDisCount is not
             // applied.
-            t = 50 * tempLevel;
+            gold = 50 * tempLevel;
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
 
-        return t;
+        return gold;
     }
 }

@@ -34,61 +34,61 @@ class SkillHealthPoint : ASkill
         {
             level = MaxLevel;
         }
-        float t = 0;
+        float value = 0;
         if (level == 1)
         {
-            t = BaseValue;
+            value = BaseValue;
         }
         else if (level > 1)
         {
             // Rounded at every step: BaseValue 100 gives 102 at level 2 (100 + 2.4) and 106 at
             // level 3 (102 + 4.2). RoundToInt sends x.5 to the even integer.
-            t = Mathf.RoundToInt(GetValue(level - 1) + (level * ReferenceValue(level)));
+            value = Mathf.RoundToInt(GetValue(level - 1) + (level * ReferenceValue(level)));
         }
         else
         {
-            t = 0;
+            value = 0;
         }
 
-        return t;
+        return value;
     }
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // Rounded down to a multiple of 10: level 2 → 30, level 10 → 110, level 20 → 570.
-            t = Mathf.FloorToInt((30 + Mathf.Pow(ReferenceValue(level), 3) * level)/10)*10;
+            crystal = Mathf.FloorToInt((30 + Mathf.Pow(ReferenceValue(level), 3) * level)/10)*10;
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Level 2 → 20 (23.2 rounded down), level 5 → 260, before the discount.
-            t = Mathf.FloorToInt((Mathf.Pow(tempLevel, 3)*2 + Mathf.Pow(ReferenceValue(tempLevel), 2)*5)/10)*10;
+            gold = Mathf.FloorToInt((Mathf.Pow(tempLevel, 3)*2 + Mathf.Pow(ReferenceValue(tempLevel), 2)*5)/10)*10;
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
-        t = Mathf.CeilToInt(t * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
-        return t;
+        gold = Mathf.CeilToInt(gold * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
+        return gold;
     }
 }

@@ -35,62 +35,62 @@ class SkillHealthRegen : ASkill
         {
             level = MaxLevel;
         }
-        float t = 0;
+        float value = 0;
         if (level == 1)
         {
-            t = BaseValue;
+            value = BaseValue;
         }
         else if (level > 1)
         {
             // From level 2 on, the value is level × 2 and no longer depends on BaseValue, e.g.
             // level 5 → 10.
-            t = level * 2;
+            value = level * 2;
         }
         else
         {
-            t = 0;
+            value = 0;
         }
 
-        return t;
+        return value;
     }
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // Levels 2–3 cost 60, 4–6 cost 105, 7–9 cost 180.
-            t = 45 +  15 * (int)(Mathf.Pow(ReferenceValue(level), 2));
+            crystal = 45 +  15 * (int)(Mathf.Pow(ReferenceValue(level), 2));
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Level 2 → 170, level 4 → 400, before the discount.
-            t = 70*tempLevel+ (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 30);
+            gold = 70*tempLevel+ (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 30);
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
 
-        t = Mathf.CeilToInt(t * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
-        return t;
+        gold = Mathf.CeilToInt(gold * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
+        return gold;
     }
 }

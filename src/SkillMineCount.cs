@@ -35,41 +35,41 @@ class SkillMineCount : ASkill
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // Level 2 → 100 crystals, level 4 → 200.
-            t = 30 * ReferenceValue(level) + 35 * level;
+            crystal = 30 * ReferenceValue(level) + 35 * level;
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Level 2 → 140, level 4 → 450, before the discount.
-            t = 110*(tempLevel-1) + (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 30);
+            gold = 110*(tempLevel-1) + (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 30);
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
 
-        t = Mathf.CeilToInt(t * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
-        return t;
+        gold = Mathf.CeilToInt(gold * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
+        return gold;
     }
 }

@@ -35,62 +35,62 @@ public class SkillMultiShotChance : ASkill
         {
             level = MaxLevel;
         }
-        float a = 0;
+        float value = 0;
         if (level == 1)
         {
-            a = BaseValue;
+            value = BaseValue;
         }
         else if (level > 1)
         {
             // BaseValue + (level − 1) with one recursive call per level, e.g. BaseValue 3 at level
             // 4 gives 6.
-            a = GetValue(level - 1) + 1;
+            value = GetValue(level - 1) + 1;
         }
         else
         {
-            a = 0;
+            value = 0;
         }
 
-        return a;
+        return value;
     }
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // Levels 2–4 cost 65 crystals, 5–8 cost 105.
-            t = 25 + 40 * ReferenceValue(level);
+            crystal = 25 + 40 * ReferenceValue(level);
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Level 2 → 65, level 5 → 185, before the discount.
-            t = 25 * tempLevel + (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 15);
+            gold = 25 * tempLevel + (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 15);
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
 
-        t = Mathf.CeilToInt(t * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
-        return t;
+        gold = Mathf.CeilToInt(gold * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
+        return gold;
     }
 }

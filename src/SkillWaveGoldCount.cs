@@ -33,61 +33,61 @@ class SkillWaveGoldCount : ASkill
         {
             level = MaxLevel;
         }
-        float a = 0;
+        float value = 0;
         if (level == 1)
         {
-            a = BaseValue;
+            value = BaseValue;
         }
         else if (level > 1)
         {
             // Adds 5 per level, e.g. BaseValue 10 at level 3 gives 20; levels of 0 or less give 0.
-            a = GetValue(level - 1) + 5;
+            value = GetValue(level - 1) + 5;
         }
         else
         {
-            a = 0;
+            value = 0;
         }
 
-        return a;
+        return value;
     }
 
     public override int GetLevelCrystals(int level)
     {
-        int t = 0;
+        int crystal = 0;
         if (level == 1)
         {
-            t = BaseCrystalCost;
+            crystal = BaseCrystalCost;
         }
         else if (level > 1)
         {
             // Levels 2–6 cost 30 crystals, 7–12 cost 60.
-            t = ReferenceValue(level) * 30;
+            crystal = ReferenceValue(level) * 30;
         }
         else
         {
-            t = 0;
+            crystal = 0;
         }
 
-        return t;
+        return crystal;
     }
     public override int GetTempLevelGolds(int tempLevel)
     {
-        int t = 0;
+        int gold = 0;
         if (tempLevel == 1)
         {
-            t = BaseCoinCost;
+            gold = BaseCoinCost;
         }
         else if (tempLevel > 1)
         {
             // Level 2 → 30, level 7 → 110, before the discount.
-            t = (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 10 + tempLevel * 10);
+            gold = (int)(Mathf.Pow(ReferenceValue(tempLevel), 2) * 10 + tempLevel * 10);
         }
         else
         {
-            t = 0;
+            gold = 0;
         }
 
-        t = Mathf.CeilToInt(t * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
-        return t;
+        gold = Mathf.CeilToInt(gold * (1 - (PlayerActorData.Instance().UpgradeDisCount / 100f)));
+        return gold;
     }
 }
