@@ -172,12 +172,12 @@ using UnityEngine;
         List<Transform> spawnTransforms = point.GetTransforms();
         spawnTransforms.Add(point.GetTransform());
         //创建器
-        var index = EnemysIds.Count;
-        if (spawnTransforms.Count > index)
+        var enemyCount = EnemysIds.Count;
+        if (spawnTransforms.Count > enemyCount)
         {
             // Spreads enemies with a fixed step from a random start and wraps around. E.g. 10
             // points and 3 ids give step 3; starting at 8, enemies use points 8, 2 and 5.
-            int spawnTransformSize = spawnTransforms.Count / index;
+            int spawnTransformSize = spawnTransforms.Count / enemyCount;
             int randomAdd = Random.Range(0, spawnTransforms.Count);
 
             foreach (var 敌人Id in EnemysIds)

@@ -6,9 +6,9 @@ public struct ShortInfo<KeyWord, ValueWord> : IInfo
     public KeyWord keyWord;
     public ValueWord value;
 
-    public ShortInfo(KeyWord _t, ValueWord _y)
+    public ShortInfo(KeyWord _keyWord, ValueWord _value)
     {
-        keyWord = _t;
-        value = _y;
+        keyWord = _keyWord;
+        value = _value;
     }
 }

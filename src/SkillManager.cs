@@ -224,12 +224,12 @@ internal class SkillManager : MonoBehaviour, ISaveData
         JsonData jsonData = new JsonData();
         foreach (var item in NowDateTime)
         {
-            JsonData jsonData1 = new JsonData();
-            jsonData1["Type"] = ((String)item.Key.ToString());
+            JsonData entryData = new JsonData();
+            entryData["Type"] = ((String)item.Key.ToString());
             // The finish time is written and read back in the invariant culture, so a change of
             // device language keeps it readable.
-            jsonData1["Time"] = ((String)item.Value.ToString(CultureInfo.InvariantCulture));
-            jsonData.Add(jsonData1);
+            entryData["Time"] = ((String)item.Value.ToString(CultureInfo.InvariantCulture));
+            jsonData.Add(entryData);
         }
         return jsonData.ToJson();
     }
@@ -698,9 +698,9 @@ internal class SkillManager : MonoBehaviour, ISaveData
         bool ret = false;
         if (aEvent is EventUnlock)
         {
-            EventUnlock unlockType = (EventUnlock)aEvent;
-            Type type = unlockType.UnlockType;
-            bool isUnlock = unlockType.isUnlock;
+            EventUnlock unlockEvent = (EventUnlock)aEvent;
+            Type type = unlockEvent.UnlockType;
+            bool isUnlock = unlockEvent.isUnlock;
             // A running timer with isUnlock set finishes at once. With no timer, the crystals are
             // charged up front and the timer starts. A type missing from the Unlock table throws
             // here.
@@ -744,32 +744,32 @@ internal class SkillManager : MonoBehaviour, ISaveData
 
     internal UnlockInfo UnlockUpdate(Type type)
     {
-        UnlockInfo unlockStateType;
-        unlockStateType = new UnlockInfo();
+        UnlockInfo unlockInfo;
+        unlockInfo = new UnlockInfo();
         if (NowDateTime.ContainsKey(type))
         {
 
             TimeSpan remainTime = (GetRemainTime(type));
             float remainTimeS = (float)remainTime.TotalSeconds;
 
-            unlockStateType.RemainTime = remainTimeS;
+            unlockInfo.RemainTime = remainTimeS;
             // The timer entry stays in NowDateTime, so later calls still report success while
             // UnLockSkill returns false after the first.
             if (remainTimeS <= 0)
             {
-                unlockStateType.unlockStateType = UnlockStateType.UnLockSuccess;
+                unlockInfo.unlockStateType = UnlockStateType.UnLockSuccess;
                 UnLockSkill(type);
             }
             else
             {
-                unlockStateType.unlockStateType = UnlockStateType.Unlocking;
+                unlockInfo.unlockStateType = UnlockStateType.Unlocking;
             }
         }
         else
         {
-            unlockStateType.unlockStateType = UnlockStateType.Locked;
+            unlockInfo.unlockStateType = UnlockStateType.Locked;
         }
-        return unlockStateType;
+        return unlockInfo;
     }
 
     internal List<ISkill> GetNextSkill(SkillType skillType)

@@ -36,10 +36,10 @@ class State_Load : StateMachines.AState
 
     public override void InitState()
     {
-        var array = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.Avatar);
-        for (int i = 0; i < array.Length; i++)
+        var ids = TableManager<Tables, TableManagerConfig>.Instance.GetTableIDs(Tables.Avatar);
+        for (int i = 0; i < ids.Length; i++)
         {
-            var table = (AvatarTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Avatar, array[i]);
+            var table = (AvatarTable)TableManager<Tables, TableManagerConfig>.Instance.GetTableItem(Tables.Avatar, ids[i]);
 
             // Rows with a negative EquivalentWeight are never registered; a weight of zero still
             // is.
@@ -68,10 +68,10 @@ class State_Load : StateMachines.AState
         GameData.Instance().SetLevel(1);
 
         LoadAllUI();
-        var sceneLoadAA = GameSceneManager.Instance.EnterScene(GameData.Instance().NowLevel);
+        var asyncOperation = GameSceneManager.Instance.EnterScene(GameData.Instance().NowLevel);
         uI_Loading = UIManager.Instance.GetUI<UI_Loading>("UI_Loading");
         // The loading bar follows the scene load and calls GoNext when it completes.
-        uI_Loading.SetProgress(sceneLoadAA, GoNext);
+        uI_Loading.SetProgress(asyncOperation, GoNext);
     }
 
     void GoNext()

@@ -29,14 +29,14 @@ namespace OSGGG
             string[] SplitConfig = config.Split(',');
 
             _ID = int.Parse(SplitConfig[0]);
-            var str = SplitConfig[1];
+            var jsonPath = SplitConfig[1];
             //场景ID
             SceneId = int.Parse(SplitConfig[2]);
 
             // The wave JSON is loaded and parsed while the row is built, so a bad path or
             // malformed JSON fails table loading. Resources.Load returns null for a missing asset,
             // and .text then throws.
-            string jsonStr = Resources.Load<TextAsset>(str).text;
+            string jsonStr = Resources.Load<TextAsset>(jsonPath).text;
             level = Level.Parse(jsonStr);
         }
 

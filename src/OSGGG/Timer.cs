@@ -108,8 +108,8 @@ namespace OSGGG
                 // the target moves.
                 var oldDuring = during;
                 during = value;
-                var coit = Mathf.Abs(during - oldDuring);
-                if (coit > 0 && !Forward)
+                var difference = Mathf.Abs(during - oldDuring);
+                if (difference > 0 && !Forward)
                     time = time + during - oldDuring;
             }
         }
