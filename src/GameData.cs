@@ -223,9 +223,7 @@ public class GameData
             }
         }
 
-        LevelTable.Wave wave = new LevelTable.Wave(hurtBan, dayType, waveIndex, nextSlotTime, Slots);
-
-        return wave;
+        return new LevelTable.Wave(hurtBan, dayType, waveIndex, nextSlotTime, Slots);
     }
 
     /// <summary>

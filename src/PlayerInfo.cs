@@ -556,10 +556,7 @@ public class PlayerInfo : ISaveData
         jd["EndlessWaveIndex"] = EndlessWaveIndex.ToString();
         jd["EndlessGold"] = EndlessGold.ToString();
 
-        string dd = jd.ToJson();
-
-
-        return dd;
+        return jd.ToJson();
     }
 
     public void LoadSave(string Data)

@@ -68,9 +68,7 @@ public class SkillDamage : ASkill
         // BaseValue plus n(n-1)/2. Base 10 gives 10, 11, 13, 16.
         valueRef = level - 1;
 
-        var sum = valueRef + (int)value;
-
-        return sum;
+        return valueRef + (int)value;
     }
 
     /// <summary>

@@ -141,43 +141,43 @@ internal class SkillManager : MonoBehaviour, ISaveData
         JsonData jd = new JsonData();
         if (NormalDoingString != string.Empty)
         {
-            jd["NormalDoingString"] = ((String)NormalDoingString);
+            jd["NormalDoingString"] = NormalDoingString;
         }
         if (EndlessDoingString != string.Empty)
         {
-            jd["EndlessDoingString"] = ((String)EndlessDoingString);
+            jd["EndlessDoingString"] = EndlessDoingString;
         }
 
         if (NormalDoneString != string.Empty)
         {
-            jd["NormalDoneString"] = ((String)NormalDoneString);
+            jd["NormalDoneString"] = NormalDoneString;
         }
         if (EndlessDoneString != string.Empty)
         {
-            jd["EndlessDoneString"] = ((String)EndlessDoneString);
+            jd["EndlessDoneString"] = EndlessDoneString;
         }
 
         if (NormalShowString != string.Empty)
         {
-            jd["NormalShowString"] = ((String)NormalShowString);
+            jd["NormalShowString"] = NormalShowString;
         }
         if (EndlessShowString != string.Empty)
         {
-            jd["EndlessShowString"] = ((String)EndlessShowString);
+            jd["EndlessShowString"] = EndlessShowString;
         }
 
         if (NormalLevelString != string.Empty)
         {
-            jd["NormalLevelString"] = ((String)NormalLevelString);
+            jd["NormalLevelString"] = NormalLevelString;
         }
         if (EndlessLevelString != string.Empty)
         {
-            jd["EndlessLevelString"] = ((String)EndlessLevelString);
+            jd["EndlessLevelString"] = EndlessLevelString;
         }
 
         if (EndlessSkill != string.Empty)
         {
-            jd["EndlessSkill"] = ((String)EndlessSkill);
+            jd["EndlessSkill"] = EndlessSkill;
         }
 
         return jd.ToJson();
@@ -190,19 +190,19 @@ internal class SkillManager : MonoBehaviour, ISaveData
         // null.
         if (LeftUnlock != null)
         {
-            showJson["Left"] = ((String)(LeftUnlock.ToString()));
+            showJson["Left"] = LeftUnlock.ToString();
         }
         else
         {
-            showJson["Left"] = ((String)string.Empty);
+            showJson["Left"] = string.Empty;
         }
         if (RightUnlock != null)
         {
-            showJson["Right"] = ((String)(RightUnlock.ToString()));
+            showJson["Right"] = RightUnlock.ToString();
         }
         else
         {
-            showJson["Right"] = ((String)string.Empty);
+            showJson["Right"] = string.Empty;
         }
         return showJson.ToJson();
     }
@@ -225,10 +225,10 @@ internal class SkillManager : MonoBehaviour, ISaveData
         foreach (var item in NowDateTime)
         {
             JsonData entryData = new JsonData();
-            entryData["Type"] = ((String)item.Key.ToString());
+            entryData["Type"] = item.Key.ToString();
             // The finish time is written and read back in the invariant culture, so a change of
             // device language keeps it readable.
-            entryData["Time"] = ((String)item.Value.ToString(CultureInfo.InvariantCulture));
+            entryData["Time"] = item.Value.ToString(CultureInfo.InvariantCulture);
             jsonData.Add(entryData);
         }
         return jsonData.ToJson();
@@ -239,7 +239,7 @@ internal class SkillManager : MonoBehaviour, ISaveData
         JsonData jd = new JsonData();
         foreach (var item in keyValuePairs)
         {
-            jd[item.Key] = ((String)item.Value.WriteSave());
+            jd[item.Key] = item.Value.WriteSave();
         }
         return jd.ToJson();
     }
@@ -622,8 +622,7 @@ internal class SkillManager : MonoBehaviour, ISaveData
     {
         if (NowDateTime.ContainsKey(type))
         {
-            TimeSpan remainTime = NowDateTime[type].Subtract(DateTime.Now);
-            return remainTime;
+            return NowDateTime[type].Subtract(DateTime.Now);
         }
         return TimeSpan.MaxValue;
     }

@@ -100,8 +100,7 @@ namespace OSGGG
                     waves.Add(wave);
                 }
 
-                Level result = new Level(waves);
-                return result;
+                return new Level(waves);
             }
 
 
@@ -206,9 +205,7 @@ namespace OSGGG
 
                 // Arguments follow the constructor's order (day, type, wave, time, slots), not the
                 // order the values were read above.
-                var result = new Wave(dayIndex, day, waveIndex, waveTime, slots);
-
-                return result;
+                return new Wave(dayIndex, day, waveIndex, waveTime, slots);
             }
         }
     }

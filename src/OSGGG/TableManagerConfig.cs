@@ -56,8 +56,7 @@ namespace OSGGG
         public Tables[] GetAllTable()
         {
             // Adding a table means extending GetPath, GetAllTable and LoadConfig together.
-            var resultTablePath = new Tables[] { Tables.Avatar, Tables.Faction, Tables.Firearm, Tables.Bullet, Tables.Level, Tables.World, Tables.Scene, Tables.Skill,Tables.Unlock };
-            return resultTablePath;
+            return new Tables[] { Tables.Avatar, Tables.Faction, Tables.Firearm, Tables.Bullet, Tables.Level, Tables.World, Tables.Scene, Tables.Skill,Tables.Unlock };
         }
 
 
