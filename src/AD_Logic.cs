@@ -28,11 +28,11 @@ public class AD_Logic : IUIActionForDC
     }
 
     //每日奖励回调
-    private void DailyRewardCallBack(bool flag)
+    private void DailyRewardCallBack(bool finished)
     {
         if (dailyRewardCallBack != null)
         {
-            dailyRewardCallBack(flag);
+            dailyRewardCallBack(finished);
             dailyRewardCallBack = null;
         }
     }

@@ -1276,20 +1276,20 @@ public class AndroidSDK : MonoBehaviour
     {
         // Negative or unparsable InterstitialNumber means never, 0 means every call, and n means
         // every (n+1)th session. With n = 2 it returns true for sessions 0, 3, 6 and so on.
-        int num;
-        num = int.TryParse(AndroidSDK.InterstitialNumber, out num) ? num : -1;
-        if (num < 0)
+        int interstitialNumber;
+        interstitialNumber = int.TryParse(AndroidSDK.InterstitialNumber, out interstitialNumber) ? interstitialNumber : -1;
+        if (interstitialNumber < 0)
         {
             return false;
         }
-        else if (num == 0)
+        else if (interstitialNumber == 0)
         {
             return true;
         }
         else
         {
             // TheGameSession starts at 0, so the first session always passes for any n > 0.
-            if (TheGameSession % (1 + num) == 0)
+            if (TheGameSession % (1 + interstitialNumber) == 0)
             {
                 return true;
             }

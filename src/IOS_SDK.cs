@@ -73,14 +73,14 @@ public class IOS_SDK : MonoBehaviour
     /// <summary>
     /// 视频播放结束
     /// </summary>
-    /// <param name="flag"></param>
-    public void VideoFinsh(bool flag)
+    /// <param name="finished"></param>
+    public void VideoFinsh(bool finished)
     {
         // Unpauses before the callback runs, so the callback sees the game already resumed.
         TimeScale.Pasue = false;
         if (onVideoFinish != null)
         {
-            onVideoFinish(flag);
+            onVideoFinish(finished);
         }
     }
 
