@@ -81,7 +81,7 @@ public class AD_Logic : IUIActionForDC
         dailyRewardCallBack = callBack;
         if (name.Equals(dailyReward))
         {
-            AndroidSDK.Instance.CAll_ShowVideoAd(new AndroidSDKGameEvent<bool>(DailyRewardCallBack));
+            AndroidSDK.Instance.CAll_ShowVideoAd(DailyRewardCallBack);
         }
     }
     //每日奖励广告回调
