@@ -28,11 +28,11 @@ public class AD_Logic : IUIActionForDC
     }
 
     //每日奖励回调
-    private void DailyRewardCallBack(bool flag)
+    private void DailyRewardCallBack(bool finished)
     {
         if (dailyRewardCallBack != null)
         {
-            dailyRewardCallBack(flag);
+            dailyRewardCallBack(finished);
             dailyRewardCallBack = null;
         }
     }
@@ -81,7 +81,7 @@ public class AD_Logic : IUIActionForDC
         dailyRewardCallBack = callBack;
         if (name.Equals(dailyReward))
         {
-            AndroidSDK.Instance.CAll_ShowVideoAd(new AndroidSDKGameEvent<bool>(DailyRewardCallBack));
+            AndroidSDK.Instance.CAll_ShowVideoAd(DailyRewardCallBack);
         }
     }
     //每日奖励广告回调
