@@ -2,11 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x0200042C RID: 1068
 internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
 {
-    // Token: 0x17000372 RID: 882
-    // (get) Token: 0x060018CA RID: 6346 RVA: 0x0001283C File Offset: 0x00010A3C
     internal MonoEntityManager BloodManager
     {
         get
@@ -22,7 +19,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018CB RID: 6347 RVA: 0x001007E0 File Offset: 0x000FE9E0
     private void AddSpeedMountain()
     {
         // Each granted speed-up bumps the counter. The button then returns to Normal with
@@ -33,7 +29,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         OreMountain.Instance.AddSpeed(GameDefine.MountainsingleDutingTime, null);
     }
 
-    // Token: 0x060018CC RID: 6348 RVA: 0x00100834 File Offset: 0x000FEA34
     private void ShowVideoMountain()
     {
         int mountainRemainAddSpeedTimes = OreMountain.Instance.GetMountainRemainAddSpeedTimes();
@@ -48,7 +43,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         ui.SetEvent(new Action(this.VideoMountainCallBack));
     }
 
-    // Token: 0x060018CD RID: 6349 RVA: 0x00012891 File Offset: 0x00010A91
     private void VideoMountainCallBack()
     {
         // After the ad, a new speed-up starts if none is running. A running one is extended by 60
@@ -61,19 +55,16 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         OreMountain.Instance.AddDuring(60f);
     }
 
-    // Token: 0x060018CE RID: 6350 RVA: 0x000128BA File Offset: 0x00010ABA
     public void AddSpeedMountainProcess(float durig, float remain)
     {
         this.buttonOreMountainAddSpeed.UpdatePercentage(durig, remain);
     }
 
-    // Token: 0x060018CF RID: 6351 RVA: 0x000128C8 File Offset: 0x00010AC8
     internal void AddSpeedCDMountainProcess(float process)
     {
         this.buttonOreMountainAddSpeed.UpdateCDProcess(process);
     }
 
-    // Token: 0x060018D0 RID: 6352 RVA: 0x001008A0 File Offset: 0x000FEAA0
     public void TweenScaleATrs(Transform trs)
     {
         // TweenScale must be on trs, or component is null and this throws. Resetting first makes
@@ -83,7 +74,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         component.PlayForward();
     }
 
-    // Token: 0x060018D1 RID: 6353 RVA: 0x000128D6 File Offset: 0x00010AD6
     public void AddCrystalData(int value)
     {
         // AddCrystal passes this to BoomScript.OnBoom, so the total changes when BoomScript
@@ -92,14 +82,12 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.TweenScaleATrs(this.imageCrystal.transform);
     }
 
-    // Token: 0x060018D2 RID: 6354 RVA: 0x000128F9 File Offset: 0x00010AF9
     public void AddGoldData(int value)
     {
         PlayerInfo.Instance().Golds += value;
         this.TweenScaleATrs(this.imageGold.transform);
     }
 
-    // Token: 0x060018D3 RID: 6355 RVA: 0x000128C2 File Offset: 0x00010AC2
     private void UpdateCoinsAndCrystal()
     {
         // Subscribed to both crystalUpdate and cointUpdate, so a change to either total redraws
@@ -108,7 +96,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.CrystalCountText.text = PublicTools.TransNumPointIntToString(PlayerInfo.Instance().Crystals);
     }
 
-    // Token: 0x060018D4 RID: 6356 RVA: 0x001008C0 File Offset: 0x000FEAC0
     internal void AddGoldCoin(int coinCount, Vector3 vector3, bool world)
     {
         // Only the first gold ever plays GoldAnim here. OnEnable replays it on later shows once
@@ -122,20 +109,17 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.BoomScript.OnBoom(vector3, coinCount, CurrencyType.Gold, new Action<int>(this.AddGoldData), this.TweenMoneyTarget, world);
     }
 
-    // Token: 0x060018D5 RID: 6357 RVA: 0x00100914 File Offset: 0x000FEB14
     internal void PlayerDrainLife(Vector3 vector3)
     {
         // One blood unit flies to the HP image, with the position always treated as world space.
         this.BoomScript.OnBoom(vector3, 1, CurrencyType.Blood, new Action<int>(this.AddBlood), this.imageHp.transform, true);
     }
 
-    // Token: 0x060018D6 RID: 6358 RVA: 0x000128F9 File Offset: 0x00010AF9
     private void AddBlood(int count)
     {
         this.TweenScaleATrs(this.imageHp.transform);
     }
 
-    // Token: 0x060018D7 RID: 6359 RVA: 0x00100950 File Offset: 0x000FEB50
     internal void MountainProcess(float timeProcess)
     {
         // The label follows the mountain's on-screen position on every call, shifted by -0.015 on
@@ -144,7 +128,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.mineProcess.fillAmount = timeProcess;
     }
 
-    // Token: 0x060018D8 RID: 6360 RVA: 0x001009B8 File Offset: 0x000FEBB8
     public void MountainJump(int num)
     {
         // HasGetCrystal is shared with AddCrystal, so whichever runs first plays CrystalAnim.
@@ -159,14 +142,12 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.OreMountainJump.GetComponent<Animation>().Play("UIAnim_MineProgressTextUp");
     }
 
-    // Token: 0x060018D9 RID: 6361 RVA: 0x00100A3C File Offset: 0x000FEC3C
     public void UpdatePlayerInfoObj(int point, float fillamount)
     {
         this.PlayerHp.GetComponent<Text>().text = string.Empty + PublicTools.TransNumPointIntToString(point);
         this.imageHp.GetComponent<Image>().fillAmount = fillamount;
     }
 
-    // Token: 0x060018DA RID: 6362 RVA: 0x00100A88 File Offset: 0x000FEC88
     internal void Clear()
     {
         // Hides every jump label and recovers all flying effects. BloodManager builds its manager
@@ -179,17 +160,14 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.BloodManager.DestroyAllEntity();
     }
 
-    // Token: 0x060018DB RID: 6363 RVA: 0x000051B1 File Offset: 0x000033B1
     public void AddBuff(string name, Buff buff)
     {
     }
 
-    // Token: 0x060018DC RID: 6364 RVA: 0x000051B1 File Offset: 0x000033B1
     public void ReMoveBuff(string name)
     {
     }
 
-    // Token: 0x060018DD RID: 6365 RVA: 0x00100ADC File Offset: 0x000FECDC
     internal void AddCrystal(int crystalCount, Vector3 vector3)
     {
         if (!PlayerInfo.Instance().HasGetCrystal)
@@ -200,7 +178,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.BoomScript.OnBoom(vector3, crystalCount, CurrencyType.Crystal, new Action<int>(this.AddCrystalData), this.imageCrystal.transform, true);
     }
 
-    // Token: 0x060018DE RID: 6366 RVA: 0x00100B40 File Offset: 0x000FED40
     public void ShowDamage(IInfo info, AAvatar avatar)
     {
         // Healing raises avatar.HP only inside the arrival callback, so health climbs when the
@@ -230,7 +207,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018DF RID: 6367 RVA: 0x00012912 File Offset: 0x00010B12
     public void ShowInfo(AAvatar avatar)
     {
         // The text is rounded (49.6 → 50), but the fill uses the exact ratio. A MaxHp of 0 yields
@@ -238,25 +214,21 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.UpdatePlayerInfoObj(Mathf.RoundToInt(avatar.HP), avatar.HP / avatar.MaxHp);
     }
 
-    // Token: 0x060018E0 RID: 6368 RVA: 0x00009CBC File Offset: 0x00007EBC
     internal override int GetIndex()
     {
         // Lowest index of these screens: setup 400, result screens 10000, resurrection 100000.
         return 0;
     }
 
-    // Token: 0x060018E1 RID: 6369 RVA: 0x000051B1 File Offset: 0x000033B1
     internal override void OnAnimationExit()
     {
     }
 
-    // Token: 0x060018EA RID: 6378 RVA: 0x000128E3 File Offset: 0x00010AE3
     internal void ShowHelicopterWarn()
     {
         this.HelicopterWarn.Play();
     }
 
-    // Token: 0x060018EB RID: 6379 RVA: 0x00100D58 File Offset: 0x000FEF58
     private void Awake()
     {
         // These hooks are made once in Awake, not OnEnable, so showing the panel again does not
@@ -269,12 +241,10 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         PlayerInfo.Instance().cointUpdate += this.UpdateCoinsAndCrystal;
     }
 
-    // Token: 0x00009A76 File Offset: 0x00007C76
     private void HelicopterOver()
     {
     }
 
-    // Token: 0x060018ED RID: 6381 RVA: 0x00100DA8 File Offset: 0x000FEFA8
     private void OnClickAnger()
     {
         // Anger works only while the player is alive. It adds the buff and runs the timer forward
@@ -294,7 +264,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018EE RID: 6382 RVA: 0x00012929 File Offset: 0x00010B29
     internal void AngeryTimePlay(bool isplay)
     {
         // angerTimer is null until anger is unlocked or used, because OnEnable clears it.
@@ -309,7 +278,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018EF RID: 6383 RVA: 0x00100E08 File Offset: 0x000FF008
     private void OnClickAngerCD()
     {
         // The cooldown runs in reverse for AngerCoolDownTime. PlayerAngerCDProcess inverts the
@@ -321,7 +289,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.angerTimer.PlayReverse();
     }
 
-    // Token: 0x060018F0 RID: 6384 RVA: 0x00100E64 File Offset: 0x000FF064
     internal void UnlockCrystalAddSpeed()
     {
         // The flag makes this one-shot, so repeated unlock calls don't replay the button
@@ -335,7 +302,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018F1 RID: 6385 RVA: 0x00100ECC File Offset: 0x000FF0CC
     internal void UnlockAnger()
     {
         if (!PlayerInfo.Instance().IsUnLockAnger)
@@ -348,7 +314,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018F2 RID: 6386 RVA: 0x00100F0C File Offset: 0x000FF10C
     private void ShowVideo()
     {
         UI_ADRequest ui = UIManager.Instance.GetUI<UI_ADRequest>("UI_ADRequest");
@@ -356,7 +321,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         ui.SetEvent(new Action(this.VideoCallBack));
     }
 
-    // Token: 0x060018F3 RID: 6387 RVA: 0x00012950 File Offset: 0x00010B50
     private void VideoCallBack()
     {
         // The ad only cuts the cooldown short. While anger itself runs forward, the reward does
@@ -367,7 +331,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018F4 RID: 6388 RVA: 0x0001296A File Offset: 0x00010B6A
     private void Update()
     {
         if (this.angerTimer != null)
@@ -378,7 +341,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018F5 RID: 6389 RVA: 0x00012989 File Offset: 0x00010B89
     private void OnClickAngerOver()
     {
         // During cooldown the button is Unpressible, and its action offers an ad to skip the wait.
@@ -386,27 +348,23 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.OnClickAngerCD();
     }
 
-    // Token: 0x060018F6 RID: 6390 RVA: 0x000129A9 File Offset: 0x00010BA9
     private void OnClickAngerCDOver()
     {
         Debug.Log("按钮回调");
         this.buttonPlayerAngery.UpdateState(BtnSwitchType.Normal, new Action(this.OnClickAnger));
     }
 
-    // Token: 0x060018F7 RID: 6391 RVA: 0x000129D0 File Offset: 0x00010BD0
     public void PlayerAngerProcess(float process)
     {
         this.buttonPlayerAngery.UpdateProcess(process);
     }
 
-    // Token: 0x060018F8 RID: 6392 RVA: 0x000129DE File Offset: 0x00010BDE
     internal void PlayerAngerCDProcess(float process)
     {
         // Inverted for the cooldown bar, e.g. process 0.25 shows 0.75.
         this.buttonPlayerAngery.UpdateCDProcess(1f - process);
     }
 
-    // Token: 0x060018F9 RID: 6393 RVA: 0x00100EFC File Offset: 0x000FF0FC
     private void OnEnable()
     {
         // Any timer from a previous showing is dropped. Unlocked anger always restarts with a full
@@ -435,7 +393,6 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
     }
 
-    // Token: 0x060018FA RID: 6394 RVA: 0x000129F9 File Offset: 0x00010BF9
     private void OnDisable()
     {
         // Stops and hides the helicopter warning so it is not still showing when the panel is
@@ -444,81 +401,61 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.HelicopterWarnUi.SetActive(false);
     }
 
-    // Token: 0x04001704 RID: 5892
     [SerializeField]
     private BoomScript BoomScript;
 
-    // Token: 0x04001705 RID: 5893
     [SerializeField]
     private Image imageGold;
 
-    // Token: 0x04001706 RID: 5894
     [SerializeField]
     private Image imageCrystal;
 
-    // Token: 0x04001707 RID: 5895
     [SerializeField]
     private Image imageHp;
 
-    // Token: 0x04001708 RID: 5896
     [SerializeField]
     private Image mineProcess;
 
-    // Token: 0x04001709 RID: 5897
     [SerializeField]
     private Text PlayerHp;
 
-    // Token: 0x0400170A RID: 5898
     [SerializeField]
     private Transform MineTran;
 
-    // Token: 0x0400170B RID: 5899
     [SerializeField]
     private BloodInfo BloodInfo;
 
-    // Token: 0x0400170C RID: 5900
     [SerializeField]
     private GameObject OreMountainJump;
 
-    // Token: 0x0400170D RID: 5901
     [SerializeField]
     private Text CoinCountText;
 
-    // Token: 0x0400170E RID: 5902
     [SerializeField]
     private Text CrystalCountText;
 
-    // Token: 0x0400170F RID: 5903
     [SerializeField]
     private Animation GoldAnim;
 
-    // Token: 0x04001710 RID: 5904
     [SerializeField]
     private Animation CrystalAnim;
 
-    // Token: 0x04001711 RID: 5905
     [SerializeField]
     private SwitchStateButton buttonOreMountainAddSpeed;
 
-    // Token: 0x04001712 RID: 5906
     [SerializeField]
     private SwitchStateButton buttonPlayerAngery;
 
-    // Token: 0x04001713 RID: 5907
     private MonoEntityManager bloodManager;
 
-    // Token: 0x04001714 RID: 5908
     [SerializeField]
     private Animation HelicopterWarn;
 
-    // Token: 0x04001715 RID: 5909
     [SerializeField]
     private GameObject HelicopterWarnUi;
 
-    // Token: 0x04001716 RID: 5910
     private Timer angerTimer;
 
-    // Token: 0x04001717 RID: 5911
     [SerializeField]
     private Transform TweenMoneyTarget;
 }

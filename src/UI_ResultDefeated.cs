@@ -3,10 +3,8 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 
-// Token: 0x0200043D RID: 1085
 internal class UI_ResultDefeated : AUIBase
 {
-    // Token: 0x06001A47 RID: 6727 RVA: 0x00012ADE File Offset: 0x00010CDE
     private void OnEnable()
     {
         // Listeners are cleared on enable and added only in OnAnimationOver. The buttons stay
@@ -19,7 +17,6 @@ internal class UI_ResultDefeated : AUIBase
         this.Crystal.text = PublicTools.TransNumPointIntToString(PlayerInfo.Instance().Crystals);
     }
 
-    // Token: 0x06001A48 RID: 6728 RVA: 0x001016B4 File Offset: 0x000FF8B4
     internal void OnAnimationOver()
     {
         this.btn_ReStart.onClick.AddListener(new UnityAction(this.ReStart));
@@ -28,7 +25,6 @@ internal class UI_ResultDefeated : AUIBase
         this.btn_Reborn.onClick.AddListener(new UnityAction(this.Reborn));
     }
 
-    // Token: 0x06001A49 RID: 6729 RVA: 0x00012B1C File Offset: 0x00010D1C
     private void Reborn()
     {
         // The callbacks come from SetAction. A null callback leaves its button doing nothing.
@@ -38,13 +34,11 @@ internal class UI_ResultDefeated : AUIBase
         }
     }
 
-    // Token: 0x06001A4A RID: 6730 RVA: 0x0001097E File Offset: 0x0000EB7E
     internal override int GetIndex()
     {
         return 10000;
     }
 
-    // Token: 0x06001A4B RID: 6731 RVA: 0x00012B2F File Offset: 0x00010D2F
     internal void SetAction(Action returnMenu, Action reStart, Action levelUp, Action reborn)
     {
         this.returnMenu = returnMenu;
@@ -53,7 +47,6 @@ internal class UI_ResultDefeated : AUIBase
         this.reborn = reborn;
     }
 
-    // Token: 0x06001A4C RID: 6732 RVA: 0x00012B4E File Offset: 0x00010D4E
     private void ReStart()
     {
         if (this.reStart != null)
@@ -64,13 +57,11 @@ internal class UI_ResultDefeated : AUIBase
         }
     }
 
-    // Token: 0x06001A4D RID: 6733 RVA: 0x00012B68 File Offset: 0x00010D68
     internal void OpenRate()
     {
         AndroidSDK.Instance.Rate(null, true);
     }
 
-    // Token: 0x06001A4E RID: 6734 RVA: 0x00012B76 File Offset: 0x00010D76
     private void LevelUp()
     {
         // The rate prompt opens even when no levelUp callback is set.
@@ -82,7 +73,6 @@ internal class UI_ResultDefeated : AUIBase
         }
     }
 
-    // Token: 0x06001A4F RID: 6735 RVA: 0x00012B96 File Offset: 0x00010D96
     private void ReturnMenu()
     {
         if (this.returnMenu != null)
@@ -91,40 +81,30 @@ internal class UI_ResultDefeated : AUIBase
         }
     }
 
-    // Token: 0x06001A50 RID: 6736 RVA: 0x000051B1 File Offset: 0x000033B1
     internal override void OnAnimationExit()
     {
     }
 
-    // Token: 0x04001791 RID: 6033
     [SerializeField]
     private Button btn_ReStart;
 
-    // Token: 0x04001792 RID: 6034
     [SerializeField]
     private Button btn_LevelUp;
 
-    // Token: 0x04001793 RID: 6035
     [SerializeField]
     private Button btn_ReturnMenu;
 
-    // Token: 0x04001794 RID: 6036
     [SerializeField]
     private Button btn_Reborn;
 
-    // Token: 0x04001795 RID: 6037
     [SerializeField]
     private Text Crystal;
 
-    // Token: 0x04001796 RID: 6038
     private Action returnMenu;
 
-    // Token: 0x04001797 RID: 6039
     private Action reStart;
 
-    // Token: 0x04001798 RID: 6040
     private Action levelUp;
 
-    // Token: 0x04001799 RID: 6041
     private Action reborn;
 }

@@ -2,11 +2,8 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Token: 0x02000443 RID: 1091
 public class UI_Skill : MonoBehaviour
 {
-    // Token: 0x17000396 RID: 918
-    // (get) Token: 0x06001A54 RID: 6740 RVA: 0x00012FFC File Offset: 0x000111FC
     internal ISkill Skill
     {
         get
@@ -15,13 +12,11 @@ public class UI_Skill : MonoBehaviour
         }
     }
 
-    // Token: 0x06001A55 RID: 6741 RVA: 0x00013004 File Offset: 0x00011204
     public void SetPanel(UI_SkillPanel uI_SkillPanel)
     {
         this.UI_SkillPanel = uI_SkillPanel;
     }
 
-    // Token: 0x06001A56 RID: 6742 RVA: 0x00101B90 File Offset: 0x000FFD90
     internal void UpdateData(ISkill Skill)
     {
         // A null skill is ignored, and the previously shown skill is kept.
@@ -122,25 +117,21 @@ public class UI_Skill : MonoBehaviour
         this.btn_CanLevelUp.SetBtnData(data3);
     }
 
-    // Token: 0x06001A57 RID: 6743 RVA: 0x0001300D File Offset: 0x0001120D
     internal void SetGoUnLockCallBack(Action action)
     {
         this.btn_Locked.SetUnlockSelectAction(action);
     }
 
-    // Token: 0x06001A58 RID: 6744 RVA: 0x0001301B File Offset: 0x0001121B
     internal void SetUpdateCallBack(Action<SkillType> action)
     {
         this.UpdateCallBack = action;
     }
 
-    // Token: 0x06001A59 RID: 6745 RVA: 0x00013024 File Offset: 0x00011224
     internal void SetInfoCallBack(Action<ISkill> selected)
     {
         this.selected = selected;
     }
 
-    // Token: 0x06001A5A RID: 6746 RVA: 0x0001302D File Offset: 0x0001122D
     internal void ShowTips()
     {
         if (this.selected != null)
@@ -149,13 +140,11 @@ public class UI_Skill : MonoBehaviour
         }
     }
 
-    // Token: 0x06001A5B RID: 6747 RVA: 0x00013048 File Offset: 0x00011248
     internal void UpdateUnlock()
     {
         this.UpdateData(this.Skill);
     }
 
-    // Token: 0x06001A5C RID: 6748 RVA: 0x00101F58 File Offset: 0x00100158
     private string GetAdd()
     {
         object obj = null;
@@ -184,7 +173,6 @@ public class UI_Skill : MonoBehaviour
         return "+" + PublicTools.TransNumPointIntToString(obj);
     }
 
-    // Token: 0x06001A5D RID: 6749 RVA: 0x00102044 File Offset: 0x00100244
     internal string OnUpgrade()
     {
         // Computed before upgrading so the shown increase uses the pre-upgrade levels.
@@ -205,7 +193,6 @@ public class UI_Skill : MonoBehaviour
         return add;
     }
 
-    // Token: 0x06001A5E RID: 6750 RVA: 0x001020B4 File Offset: 0x001002B4
     private void OnDisable()
     {
         // Clears the level-up effects and hides the guide when this button goes away.
@@ -216,7 +203,6 @@ public class UI_Skill : MonoBehaviour
         }
     }
 
-    // Token: 0x06001A5F RID: 6751 RVA: 0x001020E0 File Offset: 0x001002E0
     public void OpenGuide(bool open)
     {
         if (open)
@@ -250,38 +236,28 @@ public class UI_Skill : MonoBehaviour
         }
     }
 
-    // Token: 0x0400180C RID: 6156
     [SerializeField]
     private UI_CanUpdateBtn btn_CanLevelUp;
 
-    // Token: 0x0400180D RID: 6157
     [SerializeField]
     private UI_CannotUpdateBtn btn_CannotLevelUp;
 
-    // Token: 0x0400180E RID: 6158
     [SerializeField]
     private UI_LockButton btn_Locked;
 
-    // Token: 0x0400180F RID: 6159
     [SerializeField]
     private UI_MaxBtn btn_Max;
 
-    // Token: 0x04001810 RID: 6160
     [SerializeField]
     private Image imageCoin;
 
-    // Token: 0x04001811 RID: 6161
     private UI_SkillPanel UI_SkillPanel;
 
-    // Token: 0x04001812 RID: 6162
     private UI_Guide uI_Guide;
 
-    // Token: 0x04001813 RID: 6163
     private Action<ISkill> selected;
 
-    // Token: 0x04001814 RID: 6164
     private ISkill skill;
 
-    // Token: 0x04001815 RID: 6165
     private Action<SkillType> UpdateCallBack;
 }
