@@ -52,7 +52,7 @@ internal class Btn_Unlocking : MonoBehaviour
     {
         if (AndroidSDK.VIDEO.Equals("1"))
         {
-            AndroidSDK.Instance.CAll_ShowVideoAd(new AndroidSDKGameEvent<bool>(VideoCallBack));
+            AndroidSDK.Instance.CAll_ShowVideoAd(VideoCallBack);
         }
         else
         {

@@ -85,7 +85,7 @@ internal class UI_DailyReward : MonoBehaviour
                 // during the wait does nothing.
                 if (AndroidSDK.VIDEO.Equals("1"))
                 {
-                    AndroidSDK.Instance.CAll_ShowVideoAd(new AndroidSDKGameEvent<bool>(CoolDownGame));
+                    AndroidSDK.Instance.CAll_ShowVideoAd(CoolDownGame);
                 }
                 else
                 {

@@ -137,13 +137,13 @@ internal class UI_LevelUp : AUIBase
     {
         // The crystal text refreshes whenever PlayerInfo raises crystalUpdate.
         PlayerInfo.Instance().crystalUpdate += ShowCrystal;
-        this.btn_Start.onClick.AddListener(new UnityEngine.Events.UnityAction(this.StartGame));
-        this.btn_Restart.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRestart));
-        this.btn_Continue.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnContinue));
-        this.btn_ChangeModel.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ChangeGameModel));
-        this.btn_SetUp.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OpenSetUp));
-        this.RemoveAd.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRemoveAd));
-        this.RestoreRemoveAd.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OnRestoreARemoved));
+        this.btn_Start.onClick.AddListener(this.StartGame);
+        this.btn_Restart.onClick.AddListener(this.OnRestart);
+        this.btn_Continue.onClick.AddListener(this.OnContinue);
+        this.btn_ChangeModel.onClick.AddListener(this.ChangeGameModel);
+        this.btn_SetUp.onClick.AddListener(this.OpenSetUp);
+        this.RemoveAd.onClick.AddListener(this.OnRemoveAd);
+        this.RestoreRemoveAd.onClick.AddListener(this.OnRestoreARemoved);
     }
 
     /// <summary>

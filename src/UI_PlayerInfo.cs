@@ -25,7 +25,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         // ShowVideoMountain as its action, so the next press asks for another ad instead of adding
         // speed directly.
         UMengEventTools.UseAddMountainTimes += 1;
-        this.buttonOreMountainAddSpeed.UpdateState(BtnSwitchType.Normal, new Action(this.ShowVideoMountain));
+        this.buttonOreMountainAddSpeed.UpdateState(BtnSwitchType.Normal, this.ShowVideoMountain);
         OreMountain.Instance.AddSpeed(GameDefine.MountainsingleDutingTime, null);
     }
 
@@ -40,7 +40,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         }
         UI_ADRequest ui = UIManager.Instance.GetUI<UI_ADRequest>("UI_ADRequest");
         ui.InitInfo(UI_ADRequest.ShowEnum.AddMountain);
-        ui.SetEvent(new Action(this.VideoMountainCallBack));
+        ui.SetEvent(this.VideoMountainCallBack);
     }
 
     private void VideoMountainCallBack()
@@ -106,13 +106,13 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
             this.GoldAnim.Play();
             PlayerInfo.Instance().HasGetGold = true;
         }
-        this.BoomScript.OnBoom(vector3, coinCount, CurrencyType.Gold, new Action<int>(this.AddGoldData), this.TweenMoneyTarget, world);
+        this.BoomScript.OnBoom(vector3, coinCount, CurrencyType.Gold, this.AddGoldData, this.TweenMoneyTarget, world);
     }
 
     internal void PlayerDrainLife(Vector3 vector3)
     {
         // One blood unit flies to the HP image, with the position always treated as world space.
-        this.BoomScript.OnBoom(vector3, 1, CurrencyType.Blood, new Action<int>(this.AddBlood), this.imageHp.transform, true);
+        this.BoomScript.OnBoom(vector3, 1, CurrencyType.Blood, this.AddBlood, this.imageHp.transform, true);
     }
 
     private void AddBlood(int count)
@@ -175,7 +175,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
             this.CrystalAnim.Play();
             PlayerInfo.Instance().HasGetCrystal = true;
         }
-        this.BoomScript.OnBoom(vector3, crystalCount, CurrencyType.Crystal, new Action<int>(this.AddCrystalData), this.imageCrystal.transform, true);
+        this.BoomScript.OnBoom(vector3, crystalCount, CurrencyType.Crystal, this.AddCrystalData, this.imageCrystal.transform, true);
     }
 
     public void ShowDamage(IInfo info, AAvatar avatar)
@@ -236,7 +236,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         OreMountain.Instance.SetInfoDisPlay(this);
         PlayerInfo.Instance().coinAdd += this.AddGoldCoin;
         PlayerInfo.Instance().crystalAdd += this.AddCrystal;
-        Helicopter.Instance.showHelicopterWarnCb = new Action(this.ShowHelicopterWarn);
+        Helicopter.Instance.showHelicopterWarnCb = this.ShowHelicopterWarn;
         PlayerInfo.Instance().crystalUpdate += this.UpdateCoinsAndCrystal;
         PlayerInfo.Instance().cointUpdate += this.UpdateCoinsAndCrystal;
     }
@@ -258,8 +258,8 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
             // A new Timer replaces any previous one. Update is the only thing that advances it.
             this.angerTimer = new Timer();
             this.angerTimer.During = GameDefine.AngerDuringTime;
-            this.angerTimer.ActionSpeedOver = new Action(this.OnClickAngerOver);
-            this.angerTimer.process = new Action<float>(this.PlayerAngerProcess);
+            this.angerTimer.ActionSpeedOver = this.OnClickAngerOver;
+            this.angerTimer.process = this.PlayerAngerProcess;
             this.angerTimer.PlayForward();
         }
     }
@@ -284,8 +284,8 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         // progress for display.
         this.angerTimer = new Timer();
         this.angerTimer.During = GameDefine.AngerCoolDownTime;
-        this.angerTimer.ActionSpeedOver = new Action(this.OnClickAngerCDOver);
-        this.angerTimer.process = new Action<float>(this.PlayerAngerCDProcess);
+        this.angerTimer.ActionSpeedOver = this.OnClickAngerCDOver;
+        this.angerTimer.process = this.PlayerAngerCDProcess;
         this.angerTimer.PlayReverse();
     }
 
@@ -298,7 +298,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
             PlayerInfo.Instance().IsUnLockCrystalAddSpeed = true;
             this.buttonOreMountainAddSpeed.gameObject.SetActive(true);
             this.buttonOreMountainAddSpeed.GetComponent<Animation>().Play();
-            this.buttonOreMountainAddSpeed.UpdateState(BtnSwitchType.Normal, new Action(this.ShowVideoMountain));
+            this.buttonOreMountainAddSpeed.UpdateState(BtnSwitchType.Normal, this.ShowVideoMountain);
         }
     }
 
@@ -318,7 +318,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
     {
         UI_ADRequest ui = UIManager.Instance.GetUI<UI_ADRequest>("UI_ADRequest");
         ui.InitInfo(UI_ADRequest.ShowEnum.PlayerAngery);
-        ui.SetEvent(new Action(this.VideoCallBack));
+        ui.SetEvent(this.VideoCallBack);
     }
 
     private void VideoCallBack()
@@ -344,14 +344,14 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
     private void OnClickAngerOver()
     {
         // During cooldown the button is Unpressible, and its action offers an ad to skip the wait.
-        this.buttonPlayerAngery.UpdateState(BtnSwitchType.Unpressible, new Action(this.ShowVideo));
+        this.buttonPlayerAngery.UpdateState(BtnSwitchType.Unpressible, this.ShowVideo);
         this.OnClickAngerCD();
     }
 
     private void OnClickAngerCDOver()
     {
         Debug.Log("按钮回调");
-        this.buttonPlayerAngery.UpdateState(BtnSwitchType.Normal, new Action(this.OnClickAnger));
+        this.buttonPlayerAngery.UpdateState(BtnSwitchType.Normal, this.OnClickAnger);
     }
 
     public void PlayerAngerProcess(float process)
@@ -389,7 +389,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         {
             this.buttonOreMountainAddSpeed.gameObject.SetActive(true);
             this.buttonOreMountainAddSpeed.GetComponent<Animation>().Play();
-            this.buttonOreMountainAddSpeed.UpdateState(BtnSwitchType.Normal, new Action(this.ShowVideoMountain));
+            this.buttonOreMountainAddSpeed.UpdateState(BtnSwitchType.Normal, this.ShowVideoMountain);
         }
     }
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 internal class UI_ResultDefeated : AUIBase
@@ -19,10 +18,10 @@ internal class UI_ResultDefeated : AUIBase
 
     internal void OnAnimationOver()
     {
-        this.btn_ReStart.onClick.AddListener(new UnityAction(this.ReStart));
-        this.btn_LevelUp.onClick.AddListener(new UnityAction(this.LevelUp));
-        this.btn_ReturnMenu.onClick.AddListener(new UnityAction(this.ReturnMenu));
-        this.btn_Reborn.onClick.AddListener(new UnityAction(this.Reborn));
+        this.btn_ReStart.onClick.AddListener(this.ReStart);
+        this.btn_LevelUp.onClick.AddListener(this.LevelUp);
+        this.btn_ReturnMenu.onClick.AddListener(this.ReturnMenu);
+        this.btn_Reborn.onClick.AddListener(this.Reborn);
     }
 
     private void Reborn()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 internal class UI_ResultVictory : AUIBase
@@ -14,7 +13,7 @@ internal class UI_ResultVictory : AUIBase
 
     internal void OnAnimationOver()
     {
-        this.btn_ReturnMenu.onClick.AddListener(new UnityAction(this.ReturnMenu));
+        this.btn_ReturnMenu.onClick.AddListener(this.ReturnMenu);
     }
 
     internal override int GetIndex()

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 internal class UI_Resurrection : AUIBase
@@ -25,8 +24,8 @@ internal class UI_Resurrection : AUIBase
     {
         // Added once in Start. The handlers read the action fields at click time, so a later
         // SetEvent still takes effect.
-        this.button_GiveUp.onClick.AddListener(new UnityAction(this.OnGiveUp));
-        this.button_UI_Resurrection.onClick.AddListener(new UnityAction(this.OnResurrection));
+        this.button_GiveUp.onClick.AddListener(this.OnGiveUp);
+        this.button_UI_Resurrection.onClick.AddListener(this.OnResurrection);
     }
 
     private void OnGiveUp()
@@ -43,7 +42,7 @@ internal class UI_Resurrection : AUIBase
         // as if the ad had succeeded.
         if (AndroidSDK.VIDEO.Equals("1"))
         {
-            AndroidSDK.Instance.CAll_ShowVideoAd(new AndroidSDKGameEvent<bool>(this.VideoCallBack));
+            AndroidSDK.Instance.CAll_ShowVideoAd(this.VideoCallBack);
             return;
         }
         this.VideoCallBack(true);

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 internal class UI_Setup : AUIBase
@@ -20,16 +19,16 @@ internal class UI_Setup : AUIBase
         // isOn is set before the listeners are added, so syncing the toggles to SoundManager
         // doesn't call back and write the same values again.
         this.Toggle_Sound.isOn = SoundManager.Instance.GameVoice;
-        this.Toggle_Sound.onValueChanged.AddListener(new UnityAction<bool>(this.SoundChange));
+        this.Toggle_Sound.onValueChanged.AddListener(this.SoundChange);
         this.Toggle_Music.isOn = SoundManager.Instance.GameMusic;
-        this.Toggle_Music.onValueChanged.AddListener(new UnityAction<bool>(this.MusicChange));
+        this.Toggle_Music.onValueChanged.AddListener(this.MusicChange);
         // The in-game exit opens a confirmation first. WarnExit runs BackAction, and WarnCancel
         // only hides the warning.
-        this.Button_BackToLobby.onClick.AddListener(new UnityAction(this.OpenWarnning));
-        this.Button_Close.onClick.AddListener(new UnityAction(this.ComeLobby_Lobby));
-        this.Button_Close_OnLobby.onClick.AddListener(new UnityAction(this.GoBackLobby));
-        this.WarnExit.onClick.AddListener(new UnityAction(this.CloseGame));
-        this.WarnCancel.onClick.AddListener(new UnityAction(this.CloseWarnning));
+        this.Button_BackToLobby.onClick.AddListener(this.OpenWarnning);
+        this.Button_Close.onClick.AddListener(this.ComeLobby_Lobby);
+        this.Button_Close_OnLobby.onClick.AddListener(this.GoBackLobby);
+        this.WarnExit.onClick.AddListener(this.CloseGame);
+        this.WarnCancel.onClick.AddListener(this.CloseWarnning);
     }
 
     private void CloseWarnning()
