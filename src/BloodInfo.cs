@@ -31,7 +31,7 @@ class BloodInfo : AMonoEntity
         gameObject.SetActive(true);
 
         // Damage is floored, then negated, so 12.7 is shown as -12.
-        bloodText.text = PublicTools.TransNumPointIntToString(-Mathf.FloorToInt( (float)damageInfo.Damage));
+        bloodText.text = PublicTools.TransNumPointIntToString(-Mathf.FloorToInt(damageInfo.Damage));
         if (damageInfo.Critical)
         {
             // Critical hits are shown in orange (253, 89, 0).
@@ -51,7 +51,7 @@ class BloodInfo : AMonoEntity
         gameObject.SetActive(true);
 
         // Heal is floored, so 7.9 is shown as "+7".
-        bloodText.text = "+"+Mathf.FloorToInt((float)damageInfo.healPoint);
+        bloodText.text = "+"+Mathf.FloorToInt(damageInfo.healPoint);
         
         bloodText.color = Color.green;
     }

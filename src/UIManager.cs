@@ -305,8 +305,7 @@ internal class UIManager : MonoBehaviour
         {
             UIPos.y = -size.y / 2;
         }
-        Vector3 myPos = Canvas.transform.TransformPoint(UIPos);
-        return myPos;
+        return Canvas.transform.TransformPoint(UIPos);
 
     }
 

@@ -133,7 +133,7 @@ class UI_BeastInfo : AUIBase, IPlayerInfoDisplay
         if (info is DamageDetails)
         {
             DamageDetails damageDetail = (DamageDetails)info;
-            int Damage = Mathf.FloorToInt((float)((DamageDetails)damageDetail).Damage);
+            int Damage = Mathf.FloorToInt(damageDetail.Damage);
             // Damage under 1 floors to 0 and spawns no number, for example 0.6.
             if (Damage == 0)
                 return;

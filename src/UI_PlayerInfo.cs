@@ -195,7 +195,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         {
             DamageDetails damageDetails = (DamageDetails)info;
             // Damage is floored, so a hit below 1 (e.g. 0.7 → 0) shows no blood drop.
-            int num = Mathf.FloorToInt((float)damageDetails.Damage);
+            int num = Mathf.FloorToInt(damageDetails.Damage);
             if (num == 0)
             {
                 return;
