@@ -24,8 +24,8 @@ internal class Btn_CanUnlocked : MonoBehaviour
     internal void SetUnlockNode(UnlockNode unlockNode)
     {
         // UnlockType must be a key of SkillManager's Manager.
-        var sss = SkillManager.Instance().Manager[unlockNode.UnlockType];
-        text_UnlockName.text = sss.Name;
+        var skill = SkillManager.Instance().Manager[unlockNode.UnlockType];
+        text_UnlockName.text = skill.Name;
         text_UnlockTime.text = PublicTools.TransTimeSecondIntToString((int)unlockNode.UnlockTime);
         text_UnlockCost.text =  PublicTools.TransNumPointIntToString(unlockNode.UnlockCrystals);
     }
@@ -37,8 +37,8 @@ internal class Btn_CanUnlocked : MonoBehaviour
     void OnClickUnlock()
     {
         UI_Unlock.ShowInfo();
-        var value = UI_Unlock.OnUpgrade();
-        if (value)
+        var unlocked = UI_Unlock.OnUpgrade();
+        if (unlocked)
         {
             PlayerInfo.Instance().IsCompleteCrystalUnlockGuide = true;
         }

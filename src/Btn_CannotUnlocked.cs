@@ -26,8 +26,8 @@ internal class Btn_CannotUnlocked : MonoBehaviour
     /// </summary>
     internal void SetUnlockNode(UnlockNode unlockNode)
     {
-        var sss = SkillManager.Instance().Manager[unlockNode.UnlockType];
-        text_UnlockName.text = sss.Name;
+        var skill = SkillManager.Instance().Manager[unlockNode.UnlockType];
+        text_UnlockName.text = skill.Name;
         text_UnlockTime.text = PublicTools.TransTimeSecondIntToString((int)unlockNode.UnlockTime);
         text_UnlockCost.text =  PublicTools.TransNumPointIntToString(unlockNode.UnlockCrystals);
     }

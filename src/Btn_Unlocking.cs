@@ -61,11 +61,11 @@ internal class Btn_Unlocking : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing happens when obj is false, or before SetAddSpeedCallBack has been called.
+    /// Nothing happens when success is false, or before SetAddSpeedCallBack has been called.
     /// </summary>
-    void VideoCallBack(bool obj)
+    void VideoCallBack(bool success)
     {
-        if (obj && addSpeedCallBack != null)
+        if (success && addSpeedCallBack != null)
         {
             // Stop before Play so the feedback animation restarts on repeated speed-ups.
             AddSpeedAnim.Stop();
@@ -100,10 +100,10 @@ internal class Btn_Unlocking : MonoBehaviour
     /// </summary>
     internal void SetUnlockNode(UnlockNode unlockNode)
     {
-        var sss = SkillManager.Instance().Manager[unlockNode.UnlockType];
+        var skill = SkillManager.Instance().Manager[unlockNode.UnlockType];
         AddSpeedTime.text = "加速" + UI_Unlock.UnlockNode.AddSpeedTime + "秒";
         AddSpeedTimeTip.text = "加速" + UI_Unlock.UnlockNode.AddSpeedTime + "秒";
-        text_UnlockName.text = sss.Name;
+        text_UnlockName.text = skill.Name;
     }
 
     internal void UpdateUnlockedProcess(float process, string remainTime)

@@ -25,24 +25,24 @@ public class ReTweenPosition : TweenPosition {
         if (!isFinished)
         {
             countTime += Time.deltaTime;
-            Vector3 temp;
-            temp = new Vector3();
+            Vector3 offset;
+            offset = new Vector3();
             if (x_change != 0)
             {
                 Keyframe end = x_changeCure.keys[x_changeCure.keys.Length - 1];
-                temp.x = x_changeCure.Evaluate((countTime / duration) * end.time) * x_change;
+                offset.x = x_changeCure.Evaluate((countTime / duration) * end.time) * x_change;
             }
             if (y_change != 0)
             {
                 Keyframe end = y_changeCure.keys[y_changeCure.keys.Length - 1];
-                temp.y = y_changeCure.Evaluate((countTime / duration) * end.time) * y_change;
+                offset.y = y_changeCure.Evaluate((countTime / duration) * end.time) * y_change;
             }
             if (z_change != 0)
             {
                 Keyframe end = z_changeCure.keys[z_changeCure.keys.Length - 1];
-                temp.z = z_changeCure.Evaluate((countTime / duration) * end.time) * z_change;
+                offset.z = z_changeCure.Evaluate((countTime / duration) * end.time) * z_change;
             }
-            value = temp + value;
+            value = offset + value;
         }
     }
 

@@ -76,10 +76,10 @@ internal class UI_DailyReward : MonoBehaviour
         {
             // Seconds since the last claim. A claim is allowed once this reaches the current
             // entry's wait time.
-            TimeSpan remainTime = DateTime.Now.Subtract(PlayerInfo.Instance().DailyCrystalGetTime);
-            float string3 = (float)remainTime.TotalSeconds;
-            Debug.Log(string3);
-            if (string3 < GameDefine.EveryDayGift[PlayerInfo.Instance().DailyCrystalGetCount].EveryDayCrystalWaitTime)
+            TimeSpan passedTime = DateTime.Now.Subtract(PlayerInfo.Instance().DailyCrystalGetTime);
+            float passedSeconds = (float)passedTime.TotalSeconds;
+            Debug.Log(passedSeconds);
+            if (passedSeconds < GameDefine.EveryDayGift[PlayerInfo.Instance().DailyCrystalGetCount].EveryDayCrystalWaitTime)
             {
                 // During the wait a completed video shortens it. Without video support a press
                 // during the wait does nothing.
@@ -107,9 +107,9 @@ internal class UI_DailyReward : MonoBehaviour
     /// last claim 12:00 becomes 11:50, so at 12:05 the gift is ready. The cast drops fractional
     /// seconds.
     /// </summary>
-    void CoolDownGame(bool ov)
+    void CoolDownGame(bool success)
     {
-        if (ov)
+        if (success)
         {
             float needTime = GameDefine.EveryDayGift[PlayerInfo.Instance().DailyCrystalGetCount].EveryDayCrystalWaitTime;
             needTime *= 1f;
@@ -158,12 +158,12 @@ internal class UI_DailyReward : MonoBehaviour
         ChangeDay();
         if (PlayerInfo.Instance().DailyCrystalGetCount < GameDefine.EveryDayGift.Length)
         {
-            TimeSpan remainTime = DateTime.Now.Subtract(PlayerInfo.Instance().DailyCrystalGetTime);
-            float string3 = (float)remainTime.TotalSeconds;
+            TimeSpan passedTime = DateTime.Now.Subtract(PlayerInfo.Instance().DailyCrystalGetTime);
+            float passedSeconds = (float)passedTime.TotalSeconds;
             float needTime = GameDefine.EveryDayGift[PlayerInfo.Instance().DailyCrystalGetCount].EveryDayCrystalWaitTime;
-            ClickJump.gameObject.SetActive(string3 < needTime);
-            VideoImage.gameObject.SetActive(string3 < needTime);
-            if (string3 < needTime)
+            ClickJump.gameObject.SetActive(passedSeconds < needTime);
+            VideoImage.gameObject.SetActive(passedSeconds < needTime);
+            if (passedSeconds < needTime)
             {
                 UpdateGetCount();
                 tex_RemainTime.gameObject.SetActive(true);
@@ -175,7 +175,7 @@ internal class UI_DailyReward : MonoBehaviour
                 // Stopping the animation leaves its last pose, so the rotation is set back to
                 // zero.
                 transform.localRotation = Quaternion.Euler(0, 0, 0);
-                tex_RemainTime.Text = PublicTools.TransTimeSecondIntToString(Mathf.RoundToInt(needTime - string3));
+                tex_RemainTime.Text = PublicTools.TransTimeSecondIntToString(Mathf.RoundToInt(needTime - passedSeconds));
             }
             else
             {
@@ -195,8 +195,8 @@ internal class UI_DailyReward : MonoBehaviour
             // Start of tomorrow in local time. For example, at 21:30 the countdown shows 2 h 30
             // min.
             var lastDate = new DateTime(DateTime.Now.Add(new TimeSpan(1, 0, 0, 0)).Year, DateTime.Now.Add(new TimeSpan(1, 0, 0, 0)).Month, DateTime.Now.Add(new TimeSpan(1, 0, 0, 0)).Day);
-            var lastJue = lastDate.Subtract(DateTime.Now);
-            var remainTime = (float)lastJue.TotalSeconds;
+            var untilTomorrow = lastDate.Subtract(DateTime.Now);
+            var remainTime = (float)untilTomorrow.TotalSeconds;
             tex_RemainTime.Text = PublicTools.TransTimeSecondIntToString(Mathf.RoundToInt(remainTime));
             UpdateGetCount();
             tex_RemainTime.gameObject.SetActive(true);

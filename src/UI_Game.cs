@@ -83,11 +83,11 @@ internal class UI_Game : AUIBase
         SoundManager.Instance.PlaySound(SFXEnum.Shot, 1.95f, transform.position);
     }
 
-    private void ChangeGameSpeed(bool arg0)
+    private void ChangeGameSpeed(bool isOn)
     {
         if (addSpeed != null)
         {
-            addSpeed(arg0);
+            addSpeed(isOn);
         }
     }
 

@@ -37,10 +37,10 @@ class UI_Loading : AUIBase
         }
     }
 
-    private void OnComplete(AsyncOperation obj)
+    private void OnComplete(AsyncOperation operation)
     {
         // Unsubscribes and clears LoadingDoneEvent so the done event fires only once.
-        if (obj.isDone)
+        if (operation.isDone)
         {
             asyncOperation.completed -= OnComplete;
             if (LoadingDoneEvent != null)

@@ -67,11 +67,11 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
 
     public void TweenScaleATrs(Transform trs)
     {
-        // TweenScale must be on trs, or component is null and this throws. Resetting first makes
+        // TweenScale must be on trs, or tweenScale is null and this throws. Resetting first makes
         // each gain restart the pulse from the start rather than continue a running one.
-        TweenScale component = trs.GetComponent<TweenScale>();
-        component.ResetToBeginning();
-        component.PlayForward();
+        TweenScale tweenScale = trs.GetComponent<TweenScale>();
+        tweenScale.ResetToBeginning();
+        tweenScale.PlayForward();
     }
 
     public void AddCrystalData(int value)
@@ -96,7 +96,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.CrystalCountText.text = PublicTools.TransNumPointIntToString(PlayerInfo.Instance().Crystals);
     }
 
-    internal void AddGoldCoin(int coinCount, Vector3 vector3, bool world)
+    internal void AddGoldCoin(int coinCount, Vector3 position, bool world)
     {
         // Only the first gold ever plays GoldAnim here. OnEnable replays it on later shows once
         // HasGetGold is set. Unlike crystals, gold flies to TweenMoneyTarget, and the world flag
@@ -106,13 +106,13 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
             this.GoldAnim.Play();
             PlayerInfo.Instance().HasGetGold = true;
         }
-        this.BoomScript.OnBoom(vector3, coinCount, CurrencyType.Gold, this.AddGoldData, this.TweenMoneyTarget, world);
+        this.BoomScript.OnBoom(position, coinCount, CurrencyType.Gold, this.AddGoldData, this.TweenMoneyTarget, world);
     }
 
-    internal void PlayerDrainLife(Vector3 vector3)
+    internal void PlayerDrainLife(Vector3 position)
     {
         // One blood unit flies to the HP image, with the position always treated as world space.
-        this.BoomScript.OnBoom(vector3, 1, CurrencyType.Blood, this.AddBlood, this.imageHp.transform, true);
+        this.BoomScript.OnBoom(position, 1, CurrencyType.Blood, this.AddBlood, this.imageHp.transform, true);
     }
 
     private void AddBlood(int count)
@@ -128,7 +128,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         this.mineProcess.fillAmount = timeProcess;
     }
 
-    public void MountainJump(int num)
+    public void MountainJump(int crystals)
     {
         // HasGetCrystal is shared with AddCrystal, so whichever runs first plays CrystalAnim.
         if (!PlayerInfo.Instance().HasGetCrystal)
@@ -137,7 +137,7 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
             PlayerInfo.Instance().HasGetCrystal = true;
         }
         // Passing true finds the Text even when its object is inactive.
-        this.OreMountainJump.GetComponentInChildren<Text>(true).text = num + string.Empty;
+        this.OreMountainJump.GetComponentInChildren<Text>(true).text = crystals + string.Empty;
         PublicTools.RestoreAnimation(this.OreMountainJump.GetComponent<Animation>(), "UIAnim_MineProgressTextUp");
         this.OreMountainJump.GetComponent<Animation>().Play("UIAnim_MineProgressTextUp");
     }
@@ -168,14 +168,14 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
     {
     }
 
-    internal void AddCrystal(int crystalCount, Vector3 vector3)
+    internal void AddCrystal(int crystalCount, Vector3 position)
     {
         if (!PlayerInfo.Instance().HasGetCrystal)
         {
             this.CrystalAnim.Play();
             PlayerInfo.Instance().HasGetCrystal = true;
         }
-        this.BoomScript.OnBoom(vector3, crystalCount, CurrencyType.Crystal, this.AddCrystalData, this.imageCrystal.transform, true);
+        this.BoomScript.OnBoom(position, crystalCount, CurrencyType.Crystal, this.AddCrystalData, this.imageCrystal.transform, true);
     }
 
     public void ShowDamage(IInfo info, AAvatar avatar)
@@ -195,8 +195,8 @@ internal class UI_PlayerInfo : AUIBase, IPlayerInfoDisplay
         {
             DamageDetails damageDetails = (DamageDetails)info;
             // Damage is floored, so a hit below 1 (e.g. 0.7 → 0) shows no blood drop.
-            int num = Mathf.FloorToInt(damageDetails.Damage);
-            if (num == 0)
+            int damage = Mathf.FloorToInt(damageDetails.Damage);
+            if (damage == 0)
             {
                 return;
             }

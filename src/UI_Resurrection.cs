@@ -48,10 +48,10 @@ internal class UI_Resurrection : AUIBase
         this.VideoCallBack(true);
     }
 
-    private void VideoCallBack(bool obj)
+    private void VideoCallBack(bool success)
     {
         // A failed or skipped ad does nothing, leaving this screen up.
-        if (obj && this.action_Resurrection != null)
+        if (success && this.action_Resurrection != null)
         {
             this.action_Resurrection();
         }

@@ -54,14 +54,14 @@ internal class UI_Setup : AUIBase
         }
     }
 
-    private void SoundChange(bool arg0)
+    private void SoundChange(bool isOn)
     {
-        SoundManager.Instance.GameVoice = arg0;
+        SoundManager.Instance.GameVoice = isOn;
     }
 
-    private void MusicChange(bool arg0)
+    private void MusicChange(bool isOn)
     {
-        SoundManager.Instance.GameMusic = arg0;
+        SoundManager.Instance.GameMusic = isOn;
     }
 
     private void Update()

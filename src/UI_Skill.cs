@@ -44,43 +44,43 @@ public class UI_Skill : MonoBehaviour
             this.btn_CannotLevelUp.gameObject.SetActive(false);
             this.btn_Locked.gameObject.SetActive(false);
             this.btn_Max.gameObject.SetActive(true);
-            string value = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel));
-            string name = Skill.Name;
-            MaxShowInfo data = new MaxShowInfo(value, name);
-            this.btn_Max.SetBtnData(data);
+            string nowValue = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel));
+            string skillName = Skill.Name;
+            MaxShowInfo maxShowInfo = new MaxShowInfo(nowValue, skillName);
+            this.btn_Max.SetBtnData(maxShowInfo);
             return;
         }
-        int num = PlayerInfo.Instance().Crystals;
-        int num2 = PlayerInfo.Instance().Golds;
-        bool flag = false;
-        int num3 = 0;
+        int crystals = PlayerInfo.Instance().Crystals;
+        int golds = PlayerInfo.Instance().Golds;
+        bool affordable = false;
+        int price = 0;
         // In game the price is gold keyed by TempLevel; outside the game it is crystals keyed by
         // Level. A balance equal to the price counts as affordable.
         if (GameData.inGame)
         {
-            num3 = Skill.GetTempLevelGolds(Skill.TempLevel);
-            if (num2 < Skill.GetTempLevelGolds(Skill.TempLevel))
+            price = Skill.GetTempLevelGolds(Skill.TempLevel);
+            if (golds < Skill.GetTempLevelGolds(Skill.TempLevel))
             {
-                flag = false;
+                affordable = false;
             }
             else
             {
-                flag = true;
+                affordable = true;
             }
         }
         else
         {
-            num3 = Skill.GetLevelCrystals(Skill.Level);
-            if (num < Skill.GetLevelCrystals(Skill.Level))
+            price = Skill.GetLevelCrystals(Skill.Level);
+            if (crystals < Skill.GetLevelCrystals(Skill.Level))
             {
-                flag = false;
+                affordable = false;
             }
             else
             {
-                flag = true;
+                affordable = true;
             }
         }
-        if (!flag)
+        if (!affordable)
         {
             this.skill = Skill;
             this.btn_CanLevelUp.gameObject.SetActive(false);
@@ -90,12 +90,12 @@ public class UI_Skill : MonoBehaviour
             // The guide is requested even when unaffordable. OpenGuide re-checks gold itself in
             // game.
             this.OpenGuide(true);
-            string value = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel));
-            string value2 = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel + 1));
-            string name2 = Skill.Name;
-            string value3 = PublicTools.TransNumPointIntToString(num3);
-            CanUpdateShowInfo data2 = new CanUpdateShowInfo(value3, value, value2, name2);
-            this.btn_CannotLevelUp.SetBtnData(data2);
+            string nowValue = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel));
+            string nextValue = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel + 1));
+            string skillName = Skill.Name;
+            string priceText = PublicTools.TransNumPointIntToString(price);
+            CanUpdateShowInfo cannotShowInfo = new CanUpdateShowInfo(priceText, nowValue, nextValue, skillName);
+            this.btn_CannotLevelUp.SetBtnData(cannotShowInfo);
             return;
         }
         // Visibility is reset and the guide reopened only when the skill changed or the button was
@@ -109,12 +109,12 @@ public class UI_Skill : MonoBehaviour
             this.btn_Max.gameObject.SetActive(false);
             this.OpenGuide(true);
         }
-        string value4 = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel));
-        string value5 = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel + 1));
-        string name3 = Skill.Name;
-        string value6 = PublicTools.TransNumPointIntToString(num3);
-        CanUpdateShowInfo data3 = new CanUpdateShowInfo(value6, value4, value5, name3);
-        this.btn_CanLevelUp.SetBtnData(data3);
+        string canNowValue = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel));
+        string canNextValue = PublicTools.TransNumPointIntToString(Skill.GetValue(Skill.Level + Skill.TempLevel + 1));
+        string canSkillName = Skill.Name;
+        string canPriceText = PublicTools.TransNumPointIntToString(price);
+        CanUpdateShowInfo canShowInfo = new CanUpdateShowInfo(canPriceText, canNowValue, canNextValue, canSkillName);
+        this.btn_CanLevelUp.SetBtnData(canShowInfo);
     }
 
     internal void SetGoUnLockCallBack(Action action)
@@ -147,30 +147,30 @@ public class UI_Skill : MonoBehaviour
 
     private string GetAdd()
     {
-        object obj = null;
-        object value;
-        object value2;
+        object increase = null;
+        object nowValue;
+        object nextValue;
         // In game the preview steps from Level+TempLevel; outside the game it steps from Level
         // alone.
         if (GameData.inGame)
         {
-            value = this.Skill.GetValue(this.Skill.Level + this.Skill.TempLevel);
-            value2 = this.Skill.GetValue(this.Skill.Level + this.Skill.TempLevel + 1);
+            nowValue = this.Skill.GetValue(this.Skill.Level + this.Skill.TempLevel);
+            nextValue = this.Skill.GetValue(this.Skill.Level + this.Skill.TempLevel + 1);
         }
         else
         {
-            value = this.Skill.GetValue(this.Skill.Level);
-            value2 = this.Skill.GetValue(this.Skill.Level + 1);
+            nowValue = this.Skill.GetValue(this.Skill.Level);
+            nextValue = this.Skill.GetValue(this.Skill.Level + 1);
         }
         // The type is tested on the current value only; both values must share it for the casts.
         // Floats print with two decimals (e.g. 1.5 → "+1.50").
-        if (!(value is int))
+        if (!(nowValue is int))
         {
-            obj = (float)value2 - (float)value;
-            return "+" + ((float)obj).ToString("0.00");
+            increase = (float)nextValue - (float)nowValue;
+            return "+" + ((float)increase).ToString("0.00");
         }
-        obj = (int)value2 - (int)value;
-        return "+" + PublicTools.TransNumPointIntToString(obj);
+        increase = (int)nextValue - (int)nowValue;
+        return "+" + PublicTools.TransNumPointIntToString(increase);
     }
 
     internal string OnUpgrade()

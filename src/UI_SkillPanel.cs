@@ -111,20 +111,20 @@ public class UI_SkillPanel : MonoBehaviour
         }
     }
 
-    private void OnUpdateUiSpecial(bool arg0)
+    private void OnUpdateUiSpecial(bool isOn)
     {
         // Skill rows are cleared before the unlock view is shown, so no row keeps the data of the
         // tab just left.
-        if (arg0)
+        if (isOn)
         {
             for (int i = 0; i < panelSkillContents.Length; i++)
             {
                 panelSkillContents[i].UpdateData(null);
             }
         }
-        ToggleSpecial.graphic.gameObject.SetActive(arg0);
-        SkillScrollView.gameObject.SetActive(!arg0);
-        UnlockScrollView.gameObject.SetActive(arg0);
+        ToggleSpecial.graphic.gameObject.SetActive(isOn);
+        SkillScrollView.gameObject.SetActive(!isOn);
+        UnlockScrollView.gameObject.SetActive(isOn);
         // Left is asked before right, so the right slot's check sees the left slot's new
         // visibility. Both calls need at least two unlock slots.
         panelUnlock[0].InitUnlock(GetNowLeftUnlockNode);
@@ -184,14 +184,14 @@ public class UI_SkillPanel : MonoBehaviour
         return result;
     }
 
-    private void OnUpdateUiEconomics(bool arg0)
+    private void OnUpdateUiEconomics(bool isOn)
     {
         // The "no unlock" notice belongs only to the special tab, so every skill tab hides it.
         NoUnlockSkill.gameObject.SetActive(false);
-        ToggleEconomics.graphic.gameObject.SetActive(arg0);
-        SkillScrollView.gameObject.SetActive(arg0);
-        UnlockScrollView.gameObject.SetActive(!arg0);
-        if (arg0)
+        ToggleEconomics.graphic.gameObject.SetActive(isOn);
+        SkillScrollView.gameObject.SetActive(isOn);
+        UnlockScrollView.gameObject.SetActive(!isOn);
+        if (isOn)
         {
             UpdateSkill(SkillType.Economics);
         }
@@ -205,13 +205,13 @@ public class UI_SkillPanel : MonoBehaviour
         }
     }
 
-    private void OnUpdateUiToughness(bool arg0)
+    private void OnUpdateUiToughness(bool isOn)
     {
         NoUnlockSkill.gameObject.SetActive(false);
-        ToggleToughness.graphic.gameObject.SetActive(arg0);
-        SkillScrollView.gameObject.SetActive(arg0);
-        UnlockScrollView.gameObject.SetActive(!arg0);
-        if (arg0)
+        ToggleToughness.graphic.gameObject.SetActive(isOn);
+        SkillScrollView.gameObject.SetActive(isOn);
+        UnlockScrollView.gameObject.SetActive(!isOn);
+        if (isOn)
         {
             UpdateSkill(SkillType.Toughness);
         }
@@ -240,13 +240,13 @@ public class UI_SkillPanel : MonoBehaviour
             }
         }
     }
-    private void OnUpdateUiAtk(bool arg0)
+    private void OnUpdateUiAtk(bool isOn)
     {
         NoUnlockSkill.gameObject.SetActive(false);
-        ToggleAtk.graphic.gameObject.SetActive(arg0);
-        SkillScrollView.gameObject.SetActive(arg0);
-        UnlockScrollView.gameObject.SetActive(!arg0);
-        if (arg0)
+        ToggleAtk.graphic.gameObject.SetActive(isOn);
+        SkillScrollView.gameObject.SetActive(isOn);
+        UnlockScrollView.gameObject.SetActive(!isOn);
+        if (isOn)
         {
             UpdateSkill(SkillType.ATK);
         }

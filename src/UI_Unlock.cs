@@ -113,7 +113,7 @@ public class UI_Unlock : MonoBehaviour
             }
         }
 
-        TimeSpan now = SkillManager.Instance().GetRemainTime(UnlockNode.UnlockType);
+        TimeSpan remainTime = SkillManager.Instance().GetRemainTime(UnlockNode.UnlockType);
         if (unlockInfo.unlockStateType == UnlockStateType.UnLockSuccess)
         {
             // On success the slot takes the next node from the callback and redraws.
@@ -127,8 +127,8 @@ public class UI_Unlock : MonoBehaviour
         {
             // Share already done, e.g. 600 s total with 150 s left gives 0.75. The label uses
             // whole seconds.
-            float processValue = (UnlockNode.UnlockTime - (float)(now.TotalSeconds)) / UnlockNode.UnlockTime;
-            string timeText = PublicTools.TransTimeSecondIntToString((int)(now.TotalSeconds));
+            float processValue = (UnlockNode.UnlockTime - (float)(remainTime.TotalSeconds)) / UnlockNode.UnlockTime;
+            string timeText = PublicTools.TransTimeSecondIntToString((int)(remainTime.TotalSeconds));
             Btn_Unlocking.UpdateUnlockedProcess(processValue, timeText);
         }
     }
